@@ -1,0 +1,9 @@
+namespace DORLALIA.Helpers.AppMessaging.Messages.Common;
+
+/// <summary>
+/// Carries no data; receiving the message is the whole signal.
+/// </summary>
+public class LocaleChangedNotification : BaseMessage
+{
+    public LocaleChangedNotification() : base() { }
+}

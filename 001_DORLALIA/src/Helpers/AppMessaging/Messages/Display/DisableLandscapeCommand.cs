@@ -1,0 +1,9 @@
+namespace DORLALIA.Helpers.AppMessaging.Messages.Display;
+
+/// <summary>
+/// Carries no data; receiving the message is the whole signal.
+/// </summary>
+public class DisableLandscapeCommand : BaseMessage
+{
+    public DisableLandscapeCommand() { }
+}

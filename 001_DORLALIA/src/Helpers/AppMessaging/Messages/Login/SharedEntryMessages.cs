@@ -1,0 +1,67 @@
+namespace DORLALIA.Helpers.AppMessaging.Messages.Login
+{
+    /// <summary>
+    /// Sign-in screen messages; SomethingEntered tells receivers whether input exists.
+    /// </summary>
+    public class PasswordChangedNotification : IAppMessage
+    {
+        public PasswordChangedNotification(bool wasChanged = false)
+        {
+            WasChanged = wasChanged;
+        }
+
+        public bool WasChanged { get; set; } = false;
+    }
+
+    public class PasswordEntryNotification : IAppMessage
+    {
+        public PasswordEntryNotification(string valueEntered)
+        {
+            ValueEntered = valueEntered;
+            // Null and empty both count as nothing entered.
+            SomethingEntered = !string.IsNullOrEmpty(ValueEntered);
+        }
+
+        public bool SomethingEntered { get; set; } = false;
+
+        public string ValueEntered { get; set; } = "";
+    }
+
+    public class SharedLoginEntryNotification : IAppMessage
+    {
+        public SharedLoginEntryNotification(string firstName = "", string lastName = "")
+        {
+            // Both names are required; if either is null or empty, neither is stored and both stay
+            // empty.
+            SomethingEntered = (!string.IsNullOrEmpty(firstName) && !string.IsNullOrEmpty(lastName));
+            
+            if (SomethingEntered)
+            {
+                FirstName = firstName;
+                LastName = lastName;
+            }
+        }
+
+        public bool SomethingEntered { get; set; } = false;
+        
+        public string FirstName { get; set;} = string.Empty;
+        
+        public string LastName { get; set; } = string.Empty;
+    }
+
+    public class TwoFactorEntryNotification : IAppMessage
+    {
+        /// <summary>
+        /// A null argument replaces the empty initializer, so ValueEntered can be null.
+        /// </summary>
+        public TwoFactorEntryNotification(string valueEntered = null)
+        {
+            ValueEntered = valueEntered;
+            SomethingEntered = !string.IsNullOrEmpty(ValueEntered);
+        }
+
+        public bool SomethingEntered { get; set; } = false;
+
+        public string ValueEntered { get; set; } = "";
+    }
+}

@@ -1,0 +1,9 @@
+namespace DORLALIA.Helpers.Enums.DeviceDB;
+
+public enum DBActionType
+{
+    /// <summary>
+    /// Currently the only member.
+    /// </summary>
+    Invalid = 0
+}

@@ -1,0 +1,34 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace DORLALIA.Helpers.Extensions
+{
+    public static class AttributeExtensions
+    {
+        /// <summary>
+        /// Returns the first constructor argument of the last matching attribute on the runtime
+        /// type; default when absent or on any failure.
+        /// </summary>
+        public static TValue? GetAttributeValue<TValue, TAttribute>(this object input) where TAttribute : Attribute
+        {
+            TValue? output_Value = default;
+            try
+            {
+                var attributes = input.GetType().GetTypeInfo().CustomAttributes;
+                if (attributes is not null || attributes.Count() == 0)
+                {
+                    foreach (var attributeData in attributes)
+                    {
+                        // Only an exact type match counts; subclasses of TAttribute are not
+                        // matched.
+                        if (attributeData.AttributeType == typeof(TAttribute))
+                            output_Value = (TValue)(dynamic)attributeData.ConstructorArguments[0].Value;
+                    }
+                }
+            }
+            catch (Exception)
+            { }
+            return output_Value;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Microsoft.Maui.ApplicationModel;
+
+namespace DORLALIA.Services.DevicePermissions;
+
+public interface IDevicePermissionService
+{
+    /// <summary>
+    /// Permission checks are generic over the MAUI permission type.
+    /// </summary>
+    Task<bool> IsPermissionGranted<TPermission>() where TPermission : Permissions.BasePermission, new();
+    Task<PermissionStatus> GetPermissionStatus<TPermission>() where TPermission : Permissions.BasePermission, new();
+    /// <summary>
+    /// Despite its name, the permission type is chosen by the caller.
+    /// </summary>
+    Task<PermissionStatus> CheckAndRequestLocationPermission<TPermission>() where TPermission : Permissions.BasePermission, new();
+}
