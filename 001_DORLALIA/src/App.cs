@@ -1,14 +1,15 @@
+#if ANDROID
 using Android.Views.InputMethods;
+#endif
 using Autofac;
 using CommunityToolkit.Maui.Markup;
 using DORLALIA.DeviceDB.DBAdmin.Entities;
 using DORLALIA.DeviceDB.DBServices;
-using DORLALIA.DeviceDB.LocalTables;
+using static DORLALIA.DeviceDB.LocalTables;
 using DORLALIA.Helpers.APIEndpoints;
 using DORLALIA.Helpers.AppMessaging;
 using DORLALIA.Helpers.AppMessaging.Messages;
 using DORLALIA.Helpers.AppMessaging.Messages.Common;
-using DORLALIA.Helpers.AppMessaging.MessengerInterface;
 using DORLALIA.Helpers.AppSettings;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Events;
@@ -25,7 +26,7 @@ using DORLALIA.Services.Login;
 using DORLALIA.Services.Person;
 using DORLALIA.Services.ReportIn;
 using System.Globalization;
-using DORLALIA.Helpers.Tools;
+using IContainer = Autofac.IContainer;
 
 namespace DORLALIA;
 
@@ -98,6 +99,7 @@ namespace DORLALIA;
 
     public static void HideVirtualKeyboard()
     {
+#if ANDROID
       try
       {
         var context = Microsoft
@@ -117,6 +119,7 @@ namespace DORLALIA;
         }
       }
       catch { }
+#endif
     }
 
     static bool _isSoftKeyboardOpen = false;
@@ -175,6 +178,7 @@ namespace DORLALIA;
     {
       get
       {
+#if ANDROID
         try
         {
           // Any failure, such as a null current activity, is reported as the keyboard being
@@ -186,6 +190,9 @@ namespace DORLALIA;
         {
           return false;
         }
+#else
+        return false;
+#endif
       }
     }
 

@@ -3,7 +3,6 @@ using CommunityToolkit.Maui.Markup;
 using Mopups.Hosting;
 using ZXing.Net.Maui.Controls;
 using Plugin.Maui.Biometric;
-using DORLALIA.Helpers.Helpers;
 using DORLALIA.Views;
 using DORLALIA.ViewModels.Base;
 

@@ -260,7 +260,7 @@ public class LocalDBBase
         }
     }
 
-    public IEnumerable<TDBItem> Query<TDBItem>(string query, object[] args) where TDBItem : new()
+    public IEnumerable<TDBItem> Query<TDBItem>(string query, params object[] args) where TDBItem : new()
     {
         lock (_locker)
         {

@@ -1,8 +1,9 @@
+#if ANDROID
 using Android.Runtime;
+#endif
 using Microsoft.Maui.Devices;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Enums;
-using DORLALIA.Models.SystemKit;
 using System;
 using System.Threading.Tasks;
 
@@ -40,6 +41,7 @@ namespace DORLALIA.Helpers.RuntimeDeviceInfo
             : Microsoft.Maui.Controls.Application.Current.RequestedTheme == Microsoft.Maui.ApplicationModel.AppTheme.Light || Microsoft.Maui.Controls.Application.Current.RequestedTheme == Microsoft.Maui.ApplicationModel.AppTheme.Unspecified;
 
 
+#if ANDROID
         public static DeviceOrientation Orientation
         {
             get
@@ -57,6 +59,7 @@ namespace DORLALIA.Helpers.RuntimeDeviceInfo
 
             }
          }
+#endif
 
 
 
@@ -88,6 +91,7 @@ namespace DORLALIA.Helpers.RuntimeDeviceInfo
 
         public static void HideVirtualKeyboard()
         {
+#if ANDROID
             try
             {
                 var inputMethodManager = Microsoft.Maui.ApplicationModel.Platform.AppContext.GetSystemService(Android.Content.Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager;
@@ -110,6 +114,7 @@ namespace DORLALIA.Helpers.RuntimeDeviceInfo
             {
                 // Nothing to do in this one.
             }
+#endif
         }
 
     }

@@ -1,4 +1,4 @@
-namespace DORLALIA.Helpers.Styles
+namespace DORLALIA.Helpers.Constants
 {
     public static class AppDimensions
     {
@@ -7,5 +7,14 @@ namespace DORLALIA.Helpers.Styles
         /// </summary>
         public static double LabelFontSize { get; } = 16;
         public static double EntryFontSize { get; } = 18;
+        public static double LargeFontSize { get; } = 20;
+
+        /// <summary>
+        /// Screen size in device-independent units.
+        /// </summary>
+        public static double ScreenWidth => DeviceDisplay.Current.MainDisplayInfo.Width / DeviceDisplay.Current.MainDisplayInfo.Density;
+        public static double ScreenHeight => DeviceDisplay.Current.MainDisplayInfo.Height / DeviceDisplay.Current.MainDisplayInfo.Density;
+
+        public static Thickness ZeroPadding { get; } = new Thickness(0);
     }
 }

@@ -1,6 +1,6 @@
 using DORLALIA.Helpers.AppMessaging.Messages.AutoUpload;
 using DORLALIA.Helpers.ErrorLog;
-using DORLALIA.DeviceDB.LocalTables;
+using static DORLALIA.DeviceDB.LocalTables;
 using CommunityToolkit.Mvvm.Messaging;
 using DORLALIA.DeviceSQL.Entities;
 using DORLALIA.Services.ReportIn;

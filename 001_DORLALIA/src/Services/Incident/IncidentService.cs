@@ -1,5 +1,4 @@
 using DORLALIA.Helpers.Constants;
-using DORLALIA.Models.Scan;
 
 namespace DORLALIA.Services.Incident
 {

@@ -56,7 +56,7 @@ namespace DORLALIA.ViewModels.Base
         /// </summary>
         public async void CheckCameraPermission()
         {
-            CanScan = await DORLALIA.Helpers.DeviceInteraction.DevicePermissionHelper.IsPermissionGrantedAsync<Permissions.Camera>();
+            CanScan = await DORLALIA.Helpers.RuntimeDeviceInfo.AppDevice.IsDevicePermissionGrantedAsync<Permissions.Camera>();
         }
     }
 }

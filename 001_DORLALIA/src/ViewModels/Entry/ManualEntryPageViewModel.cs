@@ -1,12 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
-using DORLALIA.Controls.Popups;
 using DORLALIA.DeviceDB;
 using DORLALIA.DeviceSQL.Entities;
-using DORLALIA.DeviceSQL.Repositories;
-using DORLALIA.Helpers.AppMessaging.Interfaces;
 using DORLALIA.Helpers.AppMessaging.Messages;
-using DORLALIA.Helpers.AppMessaging.Messages.BadgeSelection;
-using DORLALIA.Helpers.Callbacks;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Enums;
 using DORLALIA.Models.Person;

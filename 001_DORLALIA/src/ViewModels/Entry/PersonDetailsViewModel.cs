@@ -1,5 +1,4 @@
 using DORLALIA.DeviceSQL.Entities;
-using DORLALIA.DeviceSQL.Repositories;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Models.Person;

@@ -1,4 +1,4 @@
-using DORLALIA.DeviceDB.LocalTables;
+using static DORLALIA.DeviceDB.LocalTables;
 using DORLALIA.DeviceSQL.Entities;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Helpers.Enums;

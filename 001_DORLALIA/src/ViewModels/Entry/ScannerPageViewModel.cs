@@ -1,9 +1,7 @@
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
-using DORLALIA.Controls.Popups;
 using DORLALIA.DeviceDB;
 using DORLALIA.DeviceSQL.Entities;
-using DORLALIA.Helpers.AppMessaging.Interfaces;
 using DORLALIA.Helpers.AppMessaging.Messages;
 using DORLALIA.Helpers.AppMessaging.Messages.AutoUpload;
 using DORLALIA.Helpers.AppStates;
@@ -12,7 +10,6 @@ using DORLALIA.Helpers.Enums;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Helpers.Styles.Base;
 using DORLALIA.Models.Location;
-using DORLALIA.Navigation;
 using DORLALIA.Resources.Localization;
 using DORLALIA.Services.Locations;
 using DORLALIA.Services.ReportIn;

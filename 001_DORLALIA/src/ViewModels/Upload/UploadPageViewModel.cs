@@ -1,6 +1,5 @@
-using DORLALIA.DeviceDB.LocalTables;
+using static DORLALIA.DeviceDB.LocalTables;
 using DORLALIA.DeviceSQL.Entities;
-using DORLALIA.Helpers.DatabaseHelpers;
 using DORLALIA.Helpers.AppSettings;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Models.Upload;

@@ -18,8 +18,6 @@ using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Enums;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Resources.Controls;
-using DORLALIA.Resources.Controls.Native;
-using DORLALIA.Resources.Fonts;
 using DORLALIA.Resources.Localization;
 using DORLALIA.Views.Common;
 
@@ -125,10 +123,12 @@ namespace DORLALIA.Views.Base
             // resign keyboard
             try
             {
+#if ANDROID
                 if (Platform.CurrentActivity.CurrentFocus != null)
                 {
                     Platform.CurrentActivity.HideKeyboard(Platform.CurrentActivity.CurrentFocus);
                 }
+#endif
             }
             catch (Exception ex)
             {

@@ -24,9 +24,7 @@ using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Enums;
 using DORLALIA.Helpers.ErrorLog;
 using DORLALIA.Resources.Controls;
-using DORLALIA.Resources.File;
 using DORLALIA.Resources.Localization;
-using DORLALIA.Services.API;
 using DORLALIA.ViewModels.Base;
 using DORLALIA.Views.Common;
 
@@ -183,10 +181,12 @@ namespace DORLALIA.Views.Base
         {
             try
             {
+#if ANDROID
                 if (Platform.CurrentActivity.CurrentFocus != null)
                 {
                     Platform.CurrentActivity.HideKeyboard(Platform.CurrentActivity.CurrentFocus);
                 }
+#endif
             }
             catch (Exception ex)
             {

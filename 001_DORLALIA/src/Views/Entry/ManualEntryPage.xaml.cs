@@ -1,5 +1,7 @@
 #nullable enable
 using DORLALIA.Helpers;
+using AppStates = DORLALIA.Helpers.AppStates;
+using Enums = DORLALIA.Helpers.Enums;
 using DORLALIA.Resources.Localization;
 using DORLALIA.ViewModels.Entry;
 using DORLALIA.Views.Base;

@@ -14,14 +14,14 @@ public partial class HomeScreen : BaseContentPage
    /// The page creates and owns its view model; the XAML bindings all resolve against this
    /// instance.
    /// </summary>
-   private ViewModels.HomeScreen.HomeScreenViewModel _viewModel;
+   private ViewModels.Upload.UploadPageViewModel _viewModel;
    private bool _permissionChecked = false;
    #endregion
 
    #region ctor / onAppearing
    public HomeScreen()
    {
-      _viewModel = new ViewModels.HomeScreen.HomeScreenViewModel();
+      _viewModel = new ViewModels.Upload.UploadPageViewModel();
       InitializeComponent();
       BindingContext = _viewModel;
    }
@@ -94,8 +94,8 @@ public partial class HomeScreen : BaseContentPage
       bool okToReset = await DisplayMessagePopup(
             title: AppStrings.Title_PleaseConfirm,
             message: AppStrings.Message_ChangeLocation,
-            button01Text: AppStrings.Button_Yes,
-            button02Text: AppStrings.Button_No);
+            okCaption: AppStrings.Button_Yes,
+            cancelCaption: AppStrings.Button_No);
 
       if (okToReset)
       {

@@ -1,6 +1,7 @@
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Views;
 using DORLALIA.Helpers.AppStates;
+using DORLALIA.Resources.Localization;
 using DORLALIA.Views.Base;
 
 namespace DORLALIA.Views.Person;
@@ -72,15 +73,15 @@ public partial class PersonSearchListView : BaseContentPage
             if (CurObj != null)
             {
                 // Check-in only proceeds when the user answers Yes.
-                if (await App.DisplayMessagePopup(Resources.Localization.AppStrings.Title_CheckIn, Resources.Localization.AppStrings.Message_RequestCheckIn + " " + CurObj.FullName + "?", Resources.Localization.AppStrings.Button_Yes, Resources.Localization.AppStrings.Button_No))
+                if (await App.DisplayMessagePopup(AppStrings.Title_CheckIn, AppStrings.Message_RequestCheckIn + " " + CurObj.FullName + "?", AppStrings.Button_Yes, AppStrings.Button_No))
                 {
                     // check in the person
                     bool status = _viewModel.CheckIn(CurObj);
                     if (status)
                     {
-                        ShowToast(CurObj.FullName + " " + Resources.Localization.AppStrings.Message_CheckInSuccessful);
+                        ShowToast(CurObj.FullName + " " + AppStrings.Message_CheckInSuccessful);
                     }
-                    else ShowToast(CurObj.FullName + " " + Resources.Localization.AppStrings.Message_CheckInFailed);
+                    else ShowToast(CurObj.FullName + " " + AppStrings.Message_CheckInFailed);
                 }
             }
         }

@@ -3,7 +3,7 @@ namespace DORLALIA.Helpers.AppMessaging.Messages.Login
     /// <summary>
     /// Sign-in screen messages; SomethingEntered tells receivers whether input exists.
     /// </summary>
-    public class PasswordChangedNotification : IAppMessage
+    public class PasswordChangedNotification : BaseMessage
     {
         public PasswordChangedNotification(bool wasChanged = false)
         {
@@ -13,7 +13,7 @@ namespace DORLALIA.Helpers.AppMessaging.Messages.Login
         public bool WasChanged { get; set; } = false;
     }
 
-    public class PasswordEntryNotification : IAppMessage
+    public class PasswordEntryNotification : BaseMessage
     {
         public PasswordEntryNotification(string valueEntered)
         {
@@ -27,7 +27,7 @@ namespace DORLALIA.Helpers.AppMessaging.Messages.Login
         public string ValueEntered { get; set; } = "";
     }
 
-    public class SharedLoginEntryNotification : IAppMessage
+    public class SharedLoginEntryNotification : BaseMessage
     {
         public SharedLoginEntryNotification(string firstName = "", string lastName = "")
         {
@@ -49,7 +49,7 @@ namespace DORLALIA.Helpers.AppMessaging.Messages.Login
         public string LastName { get; set; } = string.Empty;
     }
 
-    public class TwoFactorEntryNotification : IAppMessage
+    public class TwoFactorEntryNotification : BaseMessage
     {
         /// <summary>
         /// A null argument replaces the empty initializer, so ValueEntered can be null.

@@ -1,0 +1,12 @@
+namespace DORLALIA.Helpers.Constants;
+
+/// <summary>
+/// The app's images, by file name under Resources/Images; each read gives a new source.
+/// </summary>
+public static class AppImages
+{
+    public static ImageSource AppHamburger => "app_hamburger.png";
+    public static ImageSource FlashOff => "flash_off.png";
+    public static ImageSource FlashOn => "flash_on.png";
+    public static ImageSource SplashLogo => "splash_logo.png";
+}

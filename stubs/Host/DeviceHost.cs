@@ -1,0 +1,299 @@
+// Stand-in for the Android device and MAUI's Android platform. It installs what the platform would
+// (dispatcher, main thread, essentials, permissions, alerts, toasts, camera), builds the app with the
+// app's own MauiProgram.CreateMauiApp(), opens its window as Android does, and offers what a user does
+// on the screen: read it, tap, type, scan, answer an alert, go back.
+using System.Collections.Concurrent;
+using System.Reflection;
+using CommunityToolkit.Maui.Alerts;
+using HarmonyLib;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Controls.Internals;
+using Microsoft.Maui.Devices.Sensors;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Hosting;
+using ZXing.Net.Maui.Controls;
+
+namespace DORLALIA.Host;
+
+public sealed class DeviceHost
+{
+    public record Alert(string Title, string Message, string Accept, string Cancel);
+
+    static readonly UiLoop Ui = new();
+    static DeviceHost _current;
+
+    readonly Action<string> _print;
+    readonly BlockingCollection<(Alert Alert, TaskCompletionSource<bool> Answer)> _alerts = new();
+    Window _window;
+
+    public HostConnectivity Network { get; } = new();
+    public HostGeolocation Gps { get; } = new();
+    public string DataFolder { get; }
+
+    public DeviceHost(string dataFolder, Action<string> print)
+    {
+        DataFolder = dataFolder;
+        _print = print;
+    }
+
+    /// <summary>Installs the platform and opens the app on its first page.</summary>
+    public void Start()
+    {
+        Directory.CreateDirectory(DataFolder);
+        _current = this;
+        InstallPlatform();
+        Run(() =>
+        {
+            var mauiApp = MauiProgram.CreateMauiApp();
+            var app = mauiApp.Services.GetRequiredService<IApplication>();
+            IPlatformApplication.Current = new PlatformApp(mauiApp.Services, app);
+            ((Application)app).Handler = new StubHandler(new MauiContext(mauiApp.Services));
+            var windowContext = new MauiContext(mauiApp.Services.CreateScope().ServiceProvider);
+            _window = (Window)app.CreateWindow(new ActivationState(windowContext));
+            _window.Handler = new StubHandler(windowContext);
+            _window.DescendantAdded += (s, e) => { if (e.Element is VisualElement v) v.Handler ??= new StubHandler(windowContext); };
+            _window.Page.Handler = new StubHandler(windowContext);
+            Shell.Current.Navigated += (s, e) => _print($"[page] {Shell.Current.CurrentPage.GetType().Name}");
+            ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
+            ((IWindow)_window).Created();
+            ((IWindow)_window).Activated();
+            return Task.CompletedTask;
+        });
+    }
+
+    void InstallPlatform()
+    {
+        DispatcherProvider.SetCurrent(Ui);
+        typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)
+            .Invoke(null, [(Func<bool>)(() => Ui.IsUiThread), (Action<Action>)(a => Ui.Dispatch(a))]);
+        SetImpl<IPreferences>(typeof(Preferences), new FilePreferences(Path.Combine(DataFolder, "preferences.json")));
+        SetImpl<IConnectivity>(typeof(Connectivity), Network);
+        SetImpl<IGeolocation>(typeof(Geolocation), Gps);
+        SetImpl<IAppInfo>(typeof(AppInfo), new HostAppInfo(_print));
+        SetImpl<IDeviceInfo>(typeof(DeviceInfo), new HostDeviceInfo());
+        SetImpl<IDeviceDisplay>(typeof(DeviceDisplay), new HostDisplay());
+        SetImpl<IFileSystem>(typeof(FileSystem), new HostFileSystem(DataFolder));
+        SetImpl<IVibration>(typeof(Vibration), new HostVibration(_print));
+        PatchOnce();
+    }
+
+    static void SetImpl<T>(Type facade, T implementation) => facade
+        .GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
+        .Single(m => m.Name is "SetDefault" or "SetCurrent" && m.GetParameters()[0].ParameterType == typeof(T))
+        .Invoke(null, [implementation]);
+
+    static bool _patched;
+
+    /// <summary>What the platform answers that MAUI has no hook for: permissions and the alert service.</summary>
+    static void PatchOnce()
+    {
+        if (_patched) return;
+        _patched = true;
+        var harmony = new Harmony("DORLALIA.Host");
+        void Prefix(Type type, string method, string prefix) =>
+            harmony.Patch(type.GetMethod(method), prefix: new HarmonyMethod(typeof(DeviceHost), prefix));
+        var permission = typeof(Permissions.BasePlatformPermission);
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.CheckStatusAsync), nameof(PermissionGranted));
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.RequestAsync), nameof(PermissionGranted));
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.ShouldShowRationale), nameof(NoRationale));
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.EnsureDeclared), nameof(Skip));
+        Prefix(typeof(MauiAppBuilder), nameof(MauiAppBuilder.Build), nameof(AddPlatformServices));
+        Toast.Displayed += (text, duration) => _current._print($"[toast] {text}");
+    }
+
+    static bool PermissionGranted(ref Task<PermissionStatus> __result) { __result = Task.FromResult(PermissionStatus.Granted); return false; }
+    static bool NoRationale(ref bool __result) { __result = false; return false; }
+    static bool Skip() => false;
+
+    static void AddPlatformServices(MauiAppBuilder __instance) =>
+        __instance.Services.AddKeyedSingleton<Func<Page, AlertArguments, Task<bool>>>("Microsoft.Maui.Controls.DisplayAlert",
+            (s, k) => (page, arguments) => _current.ShowAlert(new Alert(arguments.Title, arguments.Message, arguments.Accept, arguments.Cancel)));
+
+    Task<bool> ShowAlert(Alert alert)
+    {
+        _print($"[alert] {alert.Title}: {alert.Message} [{alert.Accept}{(alert.Cancel == null ? "" : "/" + alert.Cancel)}]");
+        var answer = new TaskCompletionSource<bool>();
+        _alerts.Add((alert, answer));
+        return answer.Task;
+    }
+
+    /// <summary>Answers the oldest open alert (waiting for one up to the timeout); returns it, or null.</summary>
+    public Alert AnswerAlert(bool accept, int timeoutMs = 5000)
+    {
+        if (!_alerts.TryTake(out var pending, timeoutMs))
+            return null;
+        Ui.Dispatch(() => pending.Answer.SetResult(accept));
+        return pending.Alert;
+    }
+
+    public bool AlertOpen => _alerts.Count > 0;
+
+    // ---------------------------------------------------------------- the screen
+
+    /// <summary>The page on top: the last popup, else the shell's page.</summary>
+    public Page TopPage => _window.Navigation.ModalStack.Count > 0 ? _window.Navigation.ModalStack[^1] : Shell.Current.CurrentPage;
+
+    /// <summary>Runs f on the UI thread and waits for it.</summary>
+    public T OnUi<T>(Func<T> f)
+    {
+        T result = default;
+        Run(() => { result = f(); return Task.CompletedTask; });
+        return result;
+    }
+
+    public void Run(Func<Task> f) => Ui.Run(f);
+
+    IEnumerable<Element> Visible() => TopPage.GetVisualTreeDescendants().OfType<Element>()
+        .Where(e => e is not VisualElement || IsShown((VisualElement)e));
+
+    static bool IsShown(VisualElement element)
+    {
+        for (Element e = element; e != null; e = e.Parent)
+            if (e is VisualElement v && !v.IsVisible) return false;
+        return true;
+    }
+
+    /// <summary>The top page's visible texts: labels, buttons, entries.</summary>
+    public List<string> Show() => OnUi(() =>
+    {
+        var lines = new List<string> { $"== {TopPage.GetType().Name} ==" };
+        int entry = 0;
+        foreach (var element in Visible())
+        {
+            switch (element)
+            {
+                case Label l when !string.IsNullOrEmpty(l.Text): lines.Add($"  {l.Text}"); break;
+                case Button b: lines.Add($"  [{b.Text}]{(b.IsEnabled ? "" : " (disabled)")}"); break;
+                case Entry en: lines.Add($"  entry {++entry}: {en.Text}{(string.IsNullOrEmpty(en.Text) ? "(" + en.Placeholder + ")" : "")}"); break;
+            }
+        }
+        return lines;
+    });
+
+    /// <summary>Taps the visible button that shows the text; false when there is none.</summary>
+    public bool Tap(string text) => OnUi(() =>
+    {
+        var button = Visible().OfType<Button>().FirstOrDefault(b => b.Text == text && b.IsEnabled);
+        button?.SendClicked();
+        return button != null;
+    });
+
+    /// <summary>Types the text into the n-th visible entry (from 1); false when there is none.</summary>
+    public bool Type(int n, string text) => OnUi(() =>
+    {
+        var entry = Visible().OfType<Entry>().Skip(n - 1).FirstOrDefault();
+        if (entry != null) entry.Text = text;
+        return entry != null;
+    });
+
+    /// <summary>Shows the text to the camera; false when no camera view on screen is reading.</summary>
+    public bool Scan(string text) => OnUi(() =>
+        Visible().OfType<CameraBarcodeReaderView>().FirstOrDefault()?.OnCodeSeen(text) ?? false);
+
+    /// <summary>The device's back button; false when the app would close.</summary>
+    public bool Back() => OnUi(() =>
+    {
+        var modals = _window.Navigation.ModalStack;
+        if (modals.Count > 0)
+        {
+            if (!modals[^1].SendBackButtonPressed())
+                _window.Navigation.PopModalAsync();
+            return true;
+        }
+        return Shell.Current.SendBackButtonPressed();
+    });
+
+    /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
+    public bool WaitUntil(Func<bool> condition, int timeoutMs = 10000)
+    {
+        var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+        while (!OnUi(condition))
+        {
+            if (DateTime.UtcNow > end) return false;
+            Thread.Sleep(50);
+        }
+        return true;
+    }
+
+    sealed class PlatformApp(IServiceProvider services, IApplication application) : IPlatformApplication
+    {
+        public IServiceProvider Services => services;
+        public IApplication Application => application;
+    }
+}
+
+/// <summary>One UI thread that is the dispatcher and the SynchronizationContext.</summary>
+sealed class UiLoop : SynchronizationContext, IDispatcher, IDispatcherProvider
+{
+    readonly BlockingCollection<Action> _queue = new();
+    readonly Thread _thread;
+
+    public UiLoop()
+    {
+        _thread = new Thread(() =>
+        {
+            SetSynchronizationContext(this);
+            foreach (var action in _queue.GetConsumingEnumerable())
+            {
+                try { action(); }
+                catch (Exception ex) { Console.Error.WriteLine($"[app error] {ex}"); }
+            }
+        }) { Name = "UI", IsBackground = true };
+        _thread.Start();
+    }
+
+    public bool IsUiThread => Thread.CurrentThread == _thread;
+    public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
+    public bool IsDispatchRequired => !IsUiThread;
+    public bool Dispatch(Action action) { _queue.Add(action); return true; }
+    public bool DispatchDelayed(TimeSpan delay, Action action) { Task.Delay(delay).ContinueWith(_ => _queue.Add(action)); return true; }
+    public IDispatcherTimer CreateTimer() => new UiTimer(this);
+    public IDispatcher GetForCurrentThread() => this;
+
+    public void Run(Func<Task> f)
+    {
+        if (IsUiThread)
+        {
+            f().GetAwaiter().GetResult();
+            return;
+        }
+        // A plain action, not an async one, so what f sets on the thread (its culture) stays set.
+        var done = new TaskCompletionSource();
+        Dispatch(() =>
+        {
+            try { f().ContinueWith(t => { if (t.IsFaulted) done.SetException(t.Exception.InnerException); else done.SetResult(); }); }
+            catch (Exception e) { done.SetException(e); }
+        });
+        done.Task.GetAwaiter().GetResult();
+    }
+}
+
+sealed class UiTimer(UiLoop ui) : IDispatcherTimer
+{
+    Timer _timer;
+    public TimeSpan Interval { get; set; }
+    public bool IsRepeating { get; set; } = true;
+    public bool IsRunning => _timer != null;
+    public event EventHandler Tick;
+    public void Start() => _timer ??= new Timer(_ => ui.Dispatch(() => { if (!IsRepeating) Stop(); Tick?.Invoke(this, EventArgs.Empty); }),
+                                                null, Interval, IsRepeating ? Interval : Timeout.InfiniteTimeSpan);
+    public void Stop() { _timer?.Dispose(); _timer = null; }
+}
+
+/// <summary>A handler with no native view: gives elements a MauiContext and marks them as shown.</summary>
+sealed class StubHandler(IMauiContext context) : IViewHandler
+{
+    public IElement VirtualView { get; private set; }
+    IView IViewHandler.VirtualView => VirtualView as IView;
+    public IMauiContext MauiContext => context;
+    public object PlatformView { get; } = new();
+    public object ContainerView => null;
+    public bool HasContainer { get; set; }
+    public void SetMauiContext(IMauiContext mauiContext) { }
+    public void SetVirtualView(IElement view) => VirtualView = view;
+    public void UpdateValue(string property) { }
+    public void Invoke(string command, object args) { }
+    public void DisconnectHandler() { }
+    public Size GetDesiredSize(double widthConstraint, double heightConstraint) => new(widthConstraint, heightConstraint);
+    public void PlatformArrange(Rect frame) { }
+}

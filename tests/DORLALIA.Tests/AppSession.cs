@@ -1,0 +1,49 @@
+using System.Globalization;
+using DORLALIA.Helpers.AppMessaging;
+using DORLALIA.Helpers.AppStates;
+using DORLALIA.Host;
+using DORLALIA.Views.Common;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DORLALIA.Tests;
+
+/// <summary>
+/// The app started by the host stand-in, as on a phone, with a fresh data folder. One app at a
+/// time: the app keeps its state in statics, which a new session clears as a new process would.
+/// </summary>
+public sealed class AppSession
+{
+    public DeviceHost Host { get; }
+    public List<string> Output { get; } = new();
+
+    AppSession(DeviceHost host) => Host = host;
+
+    public static AppSession Start(string deviceCulture = "en-US", Action<string> dataFolderSetup = null)
+    {
+        AppMessenger.Shared.Reset();
+        ScanState.Reset();
+        App.Location = null;
+        App.ClientCode = string.Empty;
+        App.AccessToken = string.Empty;
+        WaitNotificationManager._pleaseWaitPopup = null;
+        WaitNotificationManager.nestLevel = 0;
+
+        var folder = Path.Combine(Path.GetTempPath(), "dorlalia-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        dataFolderSetup?.Invoke(folder);
+        AppSession session = null;
+        var host = new DeviceHost(folder, line => { lock (session.Output) session.Output.Add(line); });
+        session = new AppSession(host);
+        host.OnUi(() => CultureInfo.CurrentCulture = new CultureInfo(deviceCulture));
+        host.Start();
+        return session;
+    }
+
+    /// <summary>Waits until the top page shows the text.</summary>
+    public bool Shows(string text, int timeoutMs = 10000) =>
+        Host.WaitUntil(() => Host.Show().Any(line => line.Contains(text)), timeoutMs);
+
+    public bool Printed(string text, int timeoutMs = 10000) =>
+        Host.WaitUntil(() => { lock (Output) return Output.Any(line => line.Contains(text)); }, timeoutMs);
+}
