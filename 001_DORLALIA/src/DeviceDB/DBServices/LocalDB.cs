@@ -33,7 +33,8 @@ public class LocalDB : LocalDBBase
                 typeof(LogEntry),
             };
 
-            await _aconn.CreateTablesAsync(CreateFlags.None, tableTypes);
+            // Created on the synchronous connection, so the log table exists before anything logs.
+            _conn.CreateTables(CreateFlags.None, tableTypes);
         }
         catch (Exception ex)
         {

@@ -49,8 +49,8 @@ public class LocalDBBase
                 _conn = new SQLiteConnection(DeviceDBConstants.DatabasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.SharedCache, true);
                 _aconn = new SQLiteAsyncConnection(DeviceDBConstants.DatabasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.SharedCache, true);
 
-                // InitDB is async void, so the constructor returns before table creation finishes.
-                // Any failure there only shows up later in LastErrorMessage.
+                // InitDB is async void; the system tables are made before its first await, so they
+                // exist when the constructor returns. Any failure only shows up in LastErrorMessage.
                 InitDB();
             }
 
