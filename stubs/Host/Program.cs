@@ -3,6 +3,9 @@
 // An alert waits for the next line: yes (or ok) accepts it, anything else cancels it.
 using DORLALIA.Host;
 
+// The app reaches the backend through DORLALIA_BASE_ADDRESS; by default the stand-in on this machine.
+if (Environment.GetEnvironmentVariable("DORLALIA_BASE_ADDRESS") == null)
+    Environment.SetEnvironmentVariable("DORLALIA_BASE_ADDRESS", "http://127.0.0.1:5080/services/");
 var dataFolder = Environment.GetEnvironmentVariable("HOST_DATA") ?? Path.Combine(Environment.CurrentDirectory, "host-data");
 var host = new DeviceHost(dataFolder, Console.WriteLine);
 host.Start();

@@ -11,9 +11,9 @@ namespace DORLALIA.Helpers.Constants
         /// <summary>
         /// This must stay declared first, because the shared endpoints below are initialized in
         /// text order and read it through BaseApiAddress. Its trailing slash is the only separator
-        /// before "API".
+        /// before "API". The setting DORLALIA_BASE_ADDRESS, when given, takes the built-in address's place.
         /// </summary>
-        public static readonly string BaseAddress = "https://test.app-backend.example/services/";
+        public static readonly string BaseAddress = Environment.GetEnvironmentVariable("DORLALIA_BASE_ADDRESS") ?? "https://test.app-backend.example/services/";
 
         public static string BaseApiAddress => BaseAddress + "API";
 

@@ -15,7 +15,7 @@ namespace DORLALIA.Services.ReportIn
         {
             // The flag starts true, and every failure path below sets it false before returning.
             var success = true;
-            var requester = new HttpRequester(App.ClientCode, string.Empty);
+            var requester = new HttpRequester(item.ClientCode, string.Empty);
             // The badge ID is sent as both personId and badgeId, and isIn is always true, so this
             // call only records arrivals. Parameters whose values are empty are left off the query
             // string.
@@ -27,7 +27,7 @@ namespace DORLALIA.Services.ReportIn
                 // failed post can be traced to the record that was sent.
                 if (result == null)
                 {
-                    var details = "POST FAILED: Client Code: " + App.ClientCode + ", URL: " + url;
+                    var details = "POST FAILED: Client Code: " + item.ClientCode + ", URL: " + url;
                     success = false;
                     Helpers.ErrorLog.ErrLog.Log("ReportInService", "UploadReportInItem", details);
                 }
@@ -52,14 +52,14 @@ namespace DORLALIA.Services.ReportIn
         public async Task<bool> UploadReportInItemNoToken(DORLALIA.DeviceSQL.Entities.ReportInItem item)
         {
             var success = true;
-            var requester = new HttpRequester(App.ClientCode, string.Empty);
+            var requester = new HttpRequester(item.ClientCode, string.Empty);
             var url = ServiceEndpointUrls.AddCheckInOpen.SetParamIfNotEmpty("personId", item.BadgeID).SetParam("scanTime", item.ScanTime).SetParamIfNotEmpty("badgeId", item.BadgeID).SetParam("locationID", item.LocationID).SetParam("isIn", true).SetParamIfNotEmpty("fName", item.FName).SetParamIfNotEmpty("lName", item.LName).SetParamIfNotEmpty("organization", item.Organization).SetParamIfNotEmpty("mobilePhone", item.MobilePhone).SetParamIfNotEmpty("supervisor", item.Supervisor).SetParamIfNotEmpty("email", item.Email).GetURL();
             try
             {
                 var result = await requester.PostAsync(url, null);
                 if (result == null)
                 {
-                    var details = "POST FAILED: Client Code: " + App.ClientCode + ", URL: " + url;
+                    var details = "POST FAILED: Client Code: " + item.ClientCode + ", URL: " + url;
                     success = false;
                     Helpers.ErrorLog.ErrLog.Log("ReportInService", "UploadReportInItemNoToken", details);
                 }
