@@ -45,5 +45,32 @@ public sealed class AppSession
         Host.WaitUntil(() => Host.Show().Any(line => line.Contains(text)), timeoutMs);
 
     public bool Printed(string text, int timeoutMs = 10000) =>
-        Host.WaitUntil(() => { lock (Output) return Output.Any(line => line.Contains(text)); }, timeoutMs);
+        Host.WaitUntil(() => Count(text) > 0, timeoutMs);
+
+    public int Count(string text)
+    {
+        lock (Output) return Output.Count(line => line.Contains(text));
+    }
+
+    /// <summary>Taps the button, which must be on screen.</summary>
+    public void Tap(string text) => Assert.True(Host.Tap(text), $"no button '{text}'");
+
+    /// <summary>Opens the scanner from the home screen.</summary>
+    public void OpenScanner()
+    {
+        Assert.True(Shows("[Scan New Location]") || Shows("[Scan Person]"));
+        Tap(Host.Show().Any(l => l.Contains("[Scan Person]")) ? "Scan Person" : "Scan New Location");
+        Assert.True(Shows("== ScannerPage =="));
+    }
+
+    /// <summary>Holds the code before the camera until the scanner takes it (it vibrates).</summary>
+    public void ScanCode(string text)
+    {
+        var taken = Count("[vibrate]");
+        Assert.True(Host.WaitUntil(() => { Host.Scan(text); return Count("[vibrate]") > taken; }, 10000), $"scanner never took {text}");
+    }
+
+    /// <summary>A location's QR code: a URL whose last segment is Base64 of "clientCode:locationGuid".</summary>
+    public static string LocationCode(string clientCode, Guid location) =>
+        "https://scanhub.example/l/" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes($"{clientCode}:{location}"));
 }

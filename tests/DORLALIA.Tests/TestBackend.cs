@@ -28,4 +28,5 @@ public static class TestBackend
 
     public const string ClientCode = "ACME";
     public static readonly Guid MainGate = Guid.Parse("8d2e6f0a-4b1c-4e7d-a9f3-5c6b7a8d9e01");
+    public static readonly Guid LoadingDock = Guid.Parse("1a7b3c9d-2e4f-4a6b-8c0d-e1f2a3b4c5d6");
 }
