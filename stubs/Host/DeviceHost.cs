@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using CommunityToolkit.Maui.Alerts;
 using HarmonyLib;
+using Mopups.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices.Sensors;
@@ -25,6 +26,7 @@ public sealed class DeviceHost
     readonly Action<string> _print;
     readonly BlockingCollection<(Alert Alert, TaskCompletionSource<bool> Answer)> _alerts = new();
     Window _window;
+    IMauiContext _windowContext;
 
     public HostConnectivity Network { get; } = new();
     public HostGeolocation Gps { get; } = new();
@@ -51,6 +53,7 @@ public sealed class DeviceHost
             var windowContext = new MauiContext(mauiApp.Services.CreateScope().ServiceProvider);
             _window = (Window)app.CreateWindow(new ActivationState(windowContext));
             _window.Handler = new StubHandler(windowContext);
+            _windowContext = windowContext;
             _window.DescendantAdded += (s, e) => { if (e.Element is VisualElement v) v.Handler ??= new StubHandler(windowContext); };
             _window.Page.Handler = new StubHandler(windowContext);
             Shell.Current.Navigated += (s, e) => _print($"[page] {Shell.Current.CurrentPage.GetType().Name}");
@@ -99,6 +102,8 @@ public sealed class DeviceHost
         Prefix(permission, nameof(Permissions.BasePlatformPermission.EnsureDeclared), nameof(Skip));
         Prefix(typeof(MauiAppBuilder), nameof(MauiAppBuilder.Build), nameof(AddPlatformServices));
         Toast.Displayed += (text, duration) => _current._print($"[toast] {text}");
+        MopupService.Instance.Pushed += (s, popup) => { _current.EnsureHandlers(popup); _current._print($"[popup] {popup.GetType().Name}"); };
+        MopupService.Instance.Popped += (s, popup) => _current._print($"[popup closed] {popup.GetType().Name}");
     }
 
     static bool PermissionGranted(ref Task<PermissionStatus> __result) { __result = Task.FromResult(PermissionStatus.Granted); return false; }
@@ -111,7 +116,7 @@ public sealed class DeviceHost
 
     Task<bool> ShowAlert(Alert alert)
     {
-        _print($"[alert] {alert.Title}: {alert.Message} [{alert.Accept}{(alert.Cancel == null ? "" : "/" + alert.Cancel)}]");
+        _print($"[alert] {alert.Title}: {alert.Message} [{string.Join("/", new[] { alert.Accept, alert.Cancel }.Where(b => b != null))}]");
         var answer = new TaskCompletionSource<bool>();
         _alerts.Add((alert, answer));
         return answer.Task;
@@ -128,10 +133,21 @@ public sealed class DeviceHost
 
     public bool AlertOpen => _alerts.Count > 0;
 
+    /// <summary>An exception the app did not catch: on the phone the app would stop.</summary>
+    internal static void Crash(Exception ex) => _current?._print($"[app error] {ex}");
+
     // ---------------------------------------------------------------- the screen
 
-    /// <summary>The page on top: the last popup, else the shell's page.</summary>
-    public Page TopPage => _window.Navigation.ModalStack.Count > 0 ? _window.Navigation.ModalStack[^1] : Shell.Current.CurrentPage;
+    /// <summary>The page on top: the last popup, else the last modal page, else the shell's page.</summary>
+    public Page TopPage => MopupService.Instance.PopupStack.LastOrDefault()
+        ?? (_window.Navigation.ModalStack.Count > 0 ? _window.Navigation.ModalStack[^1] : Shell.Current.CurrentPage);
+
+    /// <summary>Popups are drawn outside the window's tree, so their elements get handlers here.</summary>
+    void EnsureHandlers(Element root)
+    {
+        foreach (var element in root.GetVisualTreeDescendants().OfType<VisualElement>())
+            element.Handler ??= new StubHandler(_windowContext);
+    }
 
     /// <summary>Runs f on the UI thread and waits for it.</summary>
     public T OnUi<T>(Func<T> f)
@@ -143,12 +159,16 @@ public sealed class DeviceHost
 
     public void Run(Func<Task> f) => Ui.Run(f);
 
-    IEnumerable<Element> Visible() => TopPage.GetVisualTreeDescendants().OfType<Element>()
-        .Where(e => e is not VisualElement || IsShown((VisualElement)e));
-
-    static bool IsShown(VisualElement element)
+    IEnumerable<Element> Visible()
     {
-        for (Element e = element; e != null; e = e.Parent)
+        var top = TopPage;
+        EnsureHandlers(top);
+        return top.GetVisualTreeDescendants().OfType<Element>().Where(e => e is not VisualElement v || IsShown(v, top));
+    }
+
+    static bool IsShown(VisualElement element, Page top)
+    {
+        for (Element e = element; e != null && e != top.Parent; e = e.Parent)
             if (e is VisualElement v && !v.IsVisible) return false;
         return true;
     }
@@ -190,17 +210,16 @@ public sealed class DeviceHost
     public bool Scan(string text) => OnUi(() =>
         Visible().OfType<CameraBarcodeReaderView>().FirstOrDefault()?.OnCodeSeen(text) ?? false);
 
-    /// <summary>The device's back button; false when the app would close.</summary>
+    /// <summary>The device's back button: the top popup's first, then the window's; false when the app would close.</summary>
     public bool Back() => OnUi(() =>
     {
-        var modals = _window.Navigation.ModalStack;
-        if (modals.Count > 0)
+        if (MopupService.Instance.PopupStack.LastOrDefault() is { } popup)
         {
-            if (!modals[^1].SendBackButtonPressed())
-                _window.Navigation.PopModalAsync();
+            if (!popup.SendBackButtonPressed())
+                MopupService.Instance.RemovePageAsync(popup);
             return true;
         }
-        return Shell.Current.SendBackButtonPressed();
+        return ((IWindow)_window).BackButtonClicked();
     });
 
     /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
@@ -236,7 +255,7 @@ sealed class UiLoop : SynchronizationContext, IDispatcher, IDispatcherProvider
             foreach (var action in _queue.GetConsumingEnumerable())
             {
                 try { action(); }
-                catch (Exception ex) { Console.Error.WriteLine($"[app error] {ex}"); }
+                catch (Exception ex) { DeviceHost.Crash(ex); }
             }
         }) { Name = "UI", IsBackground = true };
         _thread.Start();

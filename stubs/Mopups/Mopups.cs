@@ -49,11 +49,14 @@ namespace Mopups.Pages
         protected virtual void OnAppearingAnimationEnd() { }
         protected virtual Task OnAppearingAnimationEndAsync() => Task.CompletedTask;
 
-        internal async Task AppearingAnimationEnded()
+        internal async Task Appear()
         {
+            OnAppearing();
             OnAppearingAnimationEnd();
             await OnAppearingAnimationEndAsync();
         }
+
+        internal void Disappear() => OnDisappearing();
     }
 }
 
@@ -61,6 +64,10 @@ namespace Mopups.Services
 {
     public interface IPopupNavigation
     {
+        /// <summary>The popups on screen, the last on top.</summary>
+        IReadOnlyList<PopupPage> PopupStack { get; }
+        event EventHandler<PopupPage> Pushed;
+        event EventHandler<PopupPage> Popped;
         Task PushAsync(PopupPage page, bool animate = true);
         Task RemovePageAsync(PopupPage page, bool animate = true);
         Task PopAllAsync(bool animate = true);
@@ -68,35 +75,37 @@ namespace Mopups.Services
 
     public static class MopupService
     {
-        public static IPopupNavigation Instance { get; } = new ModalPopupNavigation();
+        public static IPopupNavigation Instance { get; } = new PopupNavigation();
     }
 
-    /// <summary>Shows each popup as a modal page over the app's window, in push order.</summary>
-    internal sealed class ModalPopupNavigation : IPopupNavigation
+    /// <summary>
+    /// Shows popups over the app's window, outside its navigation: a popup belongs to the window's
+    /// page and the platform draws the stack on top of it.
+    /// </summary>
+    internal sealed class PopupNavigation : IPopupNavigation
     {
         readonly List<PopupPage> _stack = new();
-
-        static INavigation Navigation => Application.Current.Windows[0].Page.Navigation;
+        public IReadOnlyList<PopupPage> PopupStack => _stack;
+        public event EventHandler<PopupPage> Pushed;
+        public event EventHandler<PopupPage> Popped;
 
         public async Task PushAsync(PopupPage page, bool animate = true)
         {
+            page.Parent = Application.Current.Windows[0].Page;
             _stack.Add(page);
-            await Navigation.PushModalAsync(page, false);
-            await page.AppearingAnimationEnded();
+            Pushed?.Invoke(this, page);
+            await page.Appear();
         }
 
-        public async Task RemovePageAsync(PopupPage page, bool animate = true)
+        public Task RemovePageAsync(PopupPage page, bool animate = true)
         {
-            if (!_stack.Remove(page))
-                return;
-            // A modal page under others can only leave by popping those above it; they go back after.
-            var above = new List<Page>();
-            while (Navigation.ModalStack.Count > 0 && Navigation.ModalStack[^1] != page)
-                above.Insert(0, await Navigation.PopModalAsync(false));
-            if (Navigation.ModalStack.Count > 0)
-                await Navigation.PopModalAsync(false);
-            foreach (var p in above)
-                await Navigation.PushModalAsync(p, false);
+            if (_stack.Remove(page))
+            {
+                page.Disappear();
+                page.Parent = null;
+                Popped?.Invoke(this, page);
+            }
+            return Task.CompletedTask;
         }
 
         public async Task PopAllAsync(bool animate = true)

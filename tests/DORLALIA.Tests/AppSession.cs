@@ -28,6 +28,7 @@ public sealed class AppSession
         App.AccessToken = string.Empty;
         WaitNotificationManager._pleaseWaitPopup = null;
         WaitNotificationManager.nestLevel = 0;
+        Mopups.Services.MopupService.Instance.PopAllAsync();
 
         var folder = Path.Combine(Path.GetTempPath(), "dorlalia-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);

@@ -6,9 +6,9 @@ namespace DORLALIA.Tests;
 
 public class ScannerTests
 {
-    static readonly string MainGateCode = AppSession.LocationCode(TestBackend.ClientCode, TestBackend.MainGate);
+    internal static readonly string MainGateCode = AppSession.LocationCode(TestBackend.ClientCode, TestBackend.MainGate);
 
-    static AppSession ScannerAt(string locationCode)
+    internal static AppSession ScannerAt(string locationCode)
     {
         var session = AppSession.Start();
         session.OpenScanner();

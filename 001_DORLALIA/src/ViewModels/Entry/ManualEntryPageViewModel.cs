@@ -95,9 +95,12 @@ namespace DORLALIA.ViewModels.Entry
             return isValid;
         }
 
+        /// <summary>
+        /// The form starts empty and is cleared after each save, so any text typed is a change.
+        /// </summary>
         public bool HasDataChanged()
         {
-            bool changed = false;
+            bool changed = new[] { FName, LName, MobilePhone, Email, Organization, Supervisor }.Any(v => !string.IsNullOrEmpty(v));
             return changed;
         }
 
