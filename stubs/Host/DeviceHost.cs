@@ -184,24 +184,50 @@ public sealed class DeviceHost
             {
                 case Label l when !string.IsNullOrEmpty(l.Text): lines.Add($"  {l.Text}"); break;
                 case Button b: lines.Add($"  [{b.Text}]{(b.IsEnabled ? "" : " (disabled)")}"); break;
-                case Entry en: lines.Add($"  entry {++entry}: {en.Text}{(string.IsNullOrEmpty(en.Text) ? "(" + en.Placeholder + ")" : "")}"); break;
+                case Entry or SearchBar:
+                    var input = (InputView)element;
+                    lines.Add($"  entry {++entry}: {input.Text}{(string.IsNullOrEmpty(input.Text) ? "(" + input.Placeholder + ")" : "")}");
+                    break;
+                case ListView list: lines.AddRange(Rows(list).Select(row => $"  > {string.Join(" | ", row.Texts)}")); break;
             }
         }
         return lines;
     });
 
-    /// <summary>Taps the visible button that shows the text; false when there is none.</summary>
+    /// <summary>A list's rows as the platform draws them: each item in the list's template.</summary>
+    static IEnumerable<(object Item, List<string> Texts)> Rows(ListView list)
+    {
+        foreach (var item in list.ItemsSource ?? Array.Empty<object>())
+        {
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.BindingContext = item;
+            yield return (item, cell.View.GetVisualTreeDescendants().OfType<Label>()
+                .Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList());
+        }
+    }
+
+    /// <summary>Taps the visible button, or list row, that shows the text; false when there is none.</summary>
     public bool Tap(string text) => OnUi(() =>
     {
-        var button = Visible().OfType<Button>().FirstOrDefault(b => b.Text == text && b.IsEnabled);
-        button?.SendClicked();
-        return button != null;
+        var visible = Visible().ToList();
+        if (visible.OfType<Button>().FirstOrDefault(b => b.Text == text && b.IsEnabled) is { } button)
+        {
+            button.SendClicked();
+            return true;
+        }
+        foreach (var list in visible.OfType<ListView>())
+            foreach (var row in Rows(list).Where(r => r.Texts.Contains(text)))
+            {
+                list.SelectedItem = row.Item;
+                return true;
+            }
+        return false;
     });
 
-    /// <summary>Types the text into the n-th visible entry (from 1); false when there is none.</summary>
+    /// <summary>Types the text into the n-th visible entry or search box (from 1); false when there is none.</summary>
     public bool Type(int n, string text) => OnUi(() =>
     {
-        var entry = Visible().OfType<Entry>().Skip(n - 1).FirstOrDefault();
+        var entry = Visible().OfType<InputView>().Where(v => v is Entry or SearchBar).Skip(n - 1).FirstOrDefault();
         if (entry != null) entry.Text = text;
         return entry != null;
     });
@@ -305,7 +331,7 @@ sealed class StubHandler(IMauiContext context) : IViewHandler
     public IElement VirtualView { get; private set; }
     IView IViewHandler.VirtualView => VirtualView as IView;
     public IMauiContext MauiContext => context;
-    public object PlatformView { get; } = new();
+    public object PlatformView => null;
     public object ContainerView => null;
     public bool HasContainer { get; set; }
     public void SetMauiContext(IMauiContext mauiContext) { }

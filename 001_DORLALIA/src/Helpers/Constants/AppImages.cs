@@ -8,5 +8,6 @@ public static class AppImages
     public static ImageSource AppHamburger => "app_hamburger.png";
     public static ImageSource FlashOff => "flash_off.png";
     public static ImageSource FlashOn => "flash_on.png";
+    public static ImageSource PersonIcon => "person_icon.png";
     public static ImageSource SplashLogo => "splash_logo.png";
 }

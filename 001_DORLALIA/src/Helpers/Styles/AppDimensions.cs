@@ -8,6 +8,9 @@ namespace DORLALIA.Helpers.Constants
         public static double LabelFontSize { get; } = 16;
         public static double EntryFontSize { get; } = 18;
         public static double LargeFontSize { get; } = 20;
+        public static double ListItemTextFontSize { get; } = 16;
+
+        public static Thickness SearchBarWrapperPadding { get; } = new Thickness(5, 0);
 
         /// <summary>
         /// Screen size in device-independent units.

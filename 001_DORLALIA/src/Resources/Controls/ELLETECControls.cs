@@ -1,3 +1,5 @@
+using DORLALIA.Helpers.Constants;
+
 namespace DORLALIA.Resources.Controls;
 
 /// <summary>
@@ -29,5 +31,18 @@ public class ELLETECEntry : Entry
     {
         get => (bool)GetValue(DisableAutocorrectionProperty);
         set => SetValue(DisableAutocorrectionProperty, value);
+    }
+}
+
+/// <summary>
+/// A thin line between list rows.
+/// </summary>
+public class HorizontalSeparator : BoxView
+{
+    public HorizontalSeparator()
+    {
+        HeightRequest = 1.25;
+        HorizontalOptions = LayoutOptions.Fill;
+        Color = AppColors.Separator;
     }
 }
