@@ -38,7 +38,7 @@ namespace DORLALIA;
     public static bool IsSSO { get; set; } = true;
 
     public static string ClientCodeLogin { get; set; } = string.Empty;
-    public static bool IsConnected { get; set; } = false;
+    public static bool IsConnected => Connectivity.NetworkAccess == NetworkAccess.Internet;
     public static string AccessToken { get; set; } = "";
     public static string ClientCode { get; set; } = "";
     public static LocationModel Location { get; set; } = null;

@@ -1,4 +1,5 @@
 using DORLALIA.Views.Entry;
+using DORLALIA.Views.Login;
 using DORLALIA.Views.Person;
 
 namespace DORLALIA;
@@ -19,5 +20,6 @@ public partial class AppShell : Shell
         // callers must navigate to.
         Routing.RegisterRoute(nameof(ScannerPage), typeof(ScannerPage));
         Routing.RegisterRoute("PersonSearch", typeof(PersonSearchListView));
+        Routing.RegisterRoute(nameof(LoginPage), typeof(LoginPage));
     }
 }

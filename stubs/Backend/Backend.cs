@@ -6,15 +6,34 @@ using System.Text.Json;
 
 namespace DORLALIA.Backend;
 
-public record User(string UserName, string Password, string ClientCode, Guid PersonID, string Email);
+public class User
+{
+    public string UserName { get; set; }
+    public string Password { get; set; }
+    public string ClientCode { get; set; }
+    public Guid PersonID { get; set; }
+    public string Email { get; set; }
+    /// <summary>Null for a password user, else the SSO provider type.</summary>
+    public string Provider { get; set; }
+    public bool Shared { get; set; }
+    public string TwoFactorCode { get; set; }
+    public bool MustChangePassword { get; set; }
+}
 public record Location(string ClientCode, Guid LocationID, string LocationName, string Coordinates,
                        bool EnforceGPSFence, double GPSFenceFeet, bool ManualEntry, bool ManualSearch);
 public record Person(string ClientCode, Guid PersonID, string FirstName, string LastName, string BadgeID,
                      string Email, string MobilePhone, string Organization);
 public record Data(List<User> Users, List<Location> Locations, List<Person> Persons);
 
+public record PasswordReset(string Email, string ClientCode);
+
 public record ReportIn(string ClientCode, string PersonId, string ScanTime, string BadgeId, Guid LocationID, bool IsIn,
                        string FName, string LName, string Organization, string MobilePhone, string Supervisor, string Email);
+
+public record NamesBody(string FirstName, string LastName);
+public record CodeBody(string AuthCode);
+public record PasswordBody(string CurrentPassword, string NewPassword);
+public record ResetBody(string Email, string ClientCode);
 
 public static class BackendServer
 {
@@ -25,7 +44,15 @@ public static class BackendServer
     {
         var data = JsonSerializer.Deserialize<Data>(File.ReadAllText(dataFile));
         var reportIns = new ConcurrentQueue<ReportIn>();
-        var tokens = new ConcurrentDictionary<string, User>();
+        var passwordResets = new ConcurrentQueue<PasswordReset>();
+        // Issued tokens; a two-factor user's first token is only good for the second factor.
+        var tokens = new ConcurrentDictionary<string, (User User, bool Pending)>();
+        string Issue(User user, bool pending)
+        {
+            var token = Guid.NewGuid().ToString("N");
+            tokens[token] = (user, pending);
+            return token;
+        }
 
         var builder = WebApplication.CreateSlimBuilder();
         builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
@@ -39,8 +66,11 @@ public static class BackendServer
         IResult BadRequest(string message) => Results.Json(new { Message = message }, statusCode: 400);
         string ClientCode(HttpRequest request) => request.Headers["clientCode"].ToString();
         string Query(HttpRequest request, string name) => request.Query[name].ToString();
-        User Caller(HttpRequest request) =>
-            tokens.GetValueOrDefault(request.Headers.Authorization.ToString().Replace("Bearer ", "").Trim());
+        string BearerToken(HttpRequest request) => request.Headers.Authorization.ToString().Replace("Bearer ", "").Trim();
+        User Caller(HttpRequest request, bool pendingAllowed = false) =>
+            tokens.TryGetValue(BearerToken(request), out var issued) && (pendingAllowed || !issued.Pending) ? issued.User : null;
+        User UserNamed(string userName, string clientCode) => data.Users.FirstOrDefault(u =>
+            u.UserName.Equals(userName.Trim(), StringComparison.OrdinalIgnoreCase) && u.ClientCode.Equals(clientCode.Trim(), StringComparison.OrdinalIgnoreCase));
 
         api.MapGet("App/GetLocation", (HttpRequest request) =>
         {
@@ -94,8 +124,67 @@ public static class BackendServer
             return user == null ? Failed("User not found") : Ok(new[] { user.UserName });
         });
 
+        // Sign-in: the OAuth-style token request answers with the token or error fields, not the envelope.
+        api.MapPost("token", async (HttpRequest request) =>
+        {
+            var form = await request.ReadFormAsync();
+            var user = UserNamed(form["username"].ToString(), ClientCode(request));
+            if (user == null || form["grant_type"] != "password" || form["password"] != user.Password)
+                return Results.Json(new Dictionary<string, object> { ["error"] = "invalid_grant", ["error_description"] = "The user name or password is incorrect." }, statusCode: 400);
+            var issued = DateTime.UtcNow;
+            return Results.Json(new Dictionary<string, object>
+            {
+                ["access_token"] = Issue(user, user.TwoFactorCode != null), ["token_type"] = "bearer", ["expires_in"] = 86400,
+                ["userName"] = user.UserName, ["personId"] = user.PersonID, ["shared"] = user.Shared,
+                ["hasTwoFactorAuth"] = user.TwoFactorCode != null, ["mustChangePassword"] = user.MustChangePassword,
+                ["sessionId"] = Guid.NewGuid(), [".issued"] = issued, [".expires"] = issued.AddDays(1)
+            });
+        });
+
+        api.MapGet("account/GetLoginProvider", (HttpRequest request) =>
+            UserNamed(Query(request, "userName"), ClientCode(request)) is User user
+                ? Ok(new { ProviderType = user.Provider }) : Failed("Unknown user"));
+
+        api.MapGet("account/ValidateToken", (HttpRequest request) =>
+            tokens.TryGetValue(Query(request, "token"), out var issued) && issued.User.UserName.Equals(Query(request, "userName"), StringComparison.OrdinalIgnoreCase)
+                ? Ok(true) : Failed("Invalid token"));
+
+        api.MapPost("account/SharedLogin", (HttpRequest request, NamesBody body) =>
+        {
+            if (Caller(request) is not User user) return Results.Unauthorized();
+            if (!user.Shared || string.IsNullOrWhiteSpace(body.FirstName) || string.IsNullOrWhiteSpace(body.LastName))
+                return BadRequest("A shared sign-in needs the user's first and last name.");
+            Console.WriteLine($"[shared-login] {user.UserName}: {body.FirstName} {body.LastName}");
+            return Ok(true);
+        });
+
+        api.MapPost("account/fillSecondFactorPost", (HttpRequest request, CodeBody body) =>
+        {
+            if (Caller(request, pendingAllowed: true) is not User user) return Results.Unauthorized();
+            return body.AuthCode == user.TwoFactorCode
+                ? Ok(new Dictionary<string, object> { ["SessionId"] = Guid.NewGuid(), ["access_token"] = Issue(user, false) })
+                : Failed("The code is not right.");
+        });
+
+        api.MapPost("account/ChangeUserPassword", (HttpRequest request, PasswordBody body) =>
+        {
+            if (Caller(request) is not User user) return Results.Unauthorized();
+            if (body.CurrentPassword != user.Password) return Failed("The current password is not right.");
+            user.Password = body.NewPassword;
+            user.MustChangePassword = false;
+            return Ok(true);
+        });
+
+        api.MapPost("account/ResetPass", (ResetBody body) =>
+        {
+            passwordResets.Enqueue(new PasswordReset(body.Email, body.ClientCode));
+            Console.WriteLine($"[password-reset] {body.Email} ({body.ClientCode})");
+            return Ok(true);
+        });
+
         // What the backend received, so a run can be checked.
         app.MapGet("/reportins", () => reportIns.ToArray());
+        app.MapGet("/passwordresets", () => passwordResets.ToArray());
         return app;
     }
 }

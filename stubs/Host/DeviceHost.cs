@@ -7,6 +7,7 @@ using System.Reflection;
 using CommunityToolkit.Maui.Alerts;
 using HarmonyLib;
 using Mopups.Services;
+using Plugin.Maui.Biometric;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices.Sensors;
@@ -30,6 +31,14 @@ public sealed class DeviceHost
 
     public HostConnectivity Network { get; } = new();
     public HostGeolocation Gps { get; } = new();
+
+    /// <summary>The fingerprint sensor: HOST_BIOMETRIC "accept" or "refuse"; without it the device has none.</summary>
+    public bool? FingerAccepted { get; set; } = Environment.GetEnvironmentVariable("HOST_BIOMETRIC") switch
+    {
+        "accept" => true,
+        "refuse" => false,
+        _ => null
+    };
     public string DataFolder { get; }
 
     public DeviceHost(string dataFolder, Action<string> print)
@@ -77,6 +86,12 @@ public sealed class DeviceHost
         SetImpl<IDeviceDisplay>(typeof(DeviceDisplay), new HostDisplay());
         SetImpl<IFileSystem>(typeof(FileSystem), new HostFileSystem(DataFolder));
         SetImpl<IVibration>(typeof(Vibration), new HostVibration(_print));
+        SetImpl<IPhoneDialer>(typeof(PhoneDialer), new HostPhoneDialer(_print));
+        BiometricAuthenticationService.Sensor = request =>
+        {
+            _print($"[biometric] {request.Title}: {FingerAccepted switch { true => "finger accepted", false => "finger refused", null => "no sensor" }}");
+            return FingerAccepted;
+        };
         PatchOnce();
     }
 
@@ -206,7 +221,7 @@ public sealed class DeviceHost
         }
     }
 
-    /// <summary>Taps the visible button, or list row, that shows the text; false when there is none.</summary>
+    /// <summary>Taps the visible button, tappable label or list row that shows the text; false when there is none.</summary>
     public bool Tap(string text) => OnUi(() =>
     {
         var visible = Visible().ToList();
@@ -215,6 +230,15 @@ public sealed class DeviceHost
             button.SendClicked();
             return true;
         }
+        // A label that shows the text and is tapped through its own or a surrounding tap recognizer.
+        var label = visible.OfType<Label>().FirstOrDefault(l => l.Text == text);
+        for (Element e = label; e is View view; e = e.Parent)
+            if (view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } recognizer)
+            {
+                typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(recognizer, [view, null]);
+                return true;
+            }
         foreach (var list in visible.OfType<ListView>())
             foreach (var row in Rows(list).Where(r => r.Texts.Contains(text)))
             {

@@ -87,7 +87,7 @@ sealed class HostDeviceInfo : IDeviceInfo
     public Version Version => new(14, 0);
     public DevicePlatform Platform => DevicePlatform.Android;
     public DeviceIdiom Idiom => DeviceIdiom.Phone;
-    public DeviceType DeviceType => DeviceType.Virtual;
+    public DeviceType DeviceType => DeviceType.Physical;
 }
 
 sealed class HostDisplay : IDeviceDisplay
@@ -114,4 +114,10 @@ sealed class HostVibration(Action<string> print) : IVibration
     public void Vibrate() => Vibrate(TimeSpan.FromMilliseconds(500));
     public void Vibrate(TimeSpan duration) => print($"[vibrate] {duration.TotalMilliseconds:0} ms");
     public void Cancel() { }
+}
+
+sealed class HostPhoneDialer(Action<string> print) : IPhoneDialer
+{
+    public bool IsSupported => true;
+    public void Open(string number) => print($"[dial] {number}");
 }

@@ -1,6 +1,4 @@
-using CommunityToolkit.Maui.Views;
 using DORLALIA.Helpers.Notifications;
-using DORLALIA.ViewModels.Pages.Base;
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;

@@ -1,5 +1,5 @@
 using DORLALIA.Models.Http;
-using DORLALIA.Helpers.AppResources;
+using R = DORLALIA.Resources.Localization.AppStrings;
 using DORLALIA.Helpers.AppSettings;
 using DORLALIA.Helpers.Enums;
 

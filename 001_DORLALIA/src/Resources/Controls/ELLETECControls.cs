@@ -13,6 +13,17 @@ public class ELLETECButton : Button
 {
 }
 
+/// <summary>
+/// The caption above an entry.
+/// </summary>
+public class EntryCaption : Label
+{
+    public EntryCaption()
+    {
+        TextColor = AppColors.EntryCaption;
+    }
+}
+
 public class ELLETECEntry : Entry
 {
     /// <summary>

@@ -236,6 +236,7 @@ namespace DORLALIA.Views.Base
             // The label's BindingContext is the page, so this binds to the page's own Title
             // property.
             view.SetBinding(Label.TextProperty, "Title");
+            _titleLabel = view;
             return view;
         }
         protected virtual async void ShowConfirmLogoutDialogAsync()

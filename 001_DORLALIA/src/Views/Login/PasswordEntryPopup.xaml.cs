@@ -9,7 +9,6 @@ using System.CodeDom.Compiler;
 using AppMessages = DORLALIA.Helpers.AppMessaging.Messages;
 using Microsoft.Maui.Controls.Shapes;
 using DORLALIA.Helpers.Constants;
-using DORLALIA.Helpers.Managers;
 using DORLALIA.Views.Base;
 
 namespace DORLALIA.Views.Login

@@ -1,12 +1,12 @@
-using DORLALIA.Helpers.AppMessaging.Messages.AppCommon;
 using DORLALIA.Helpers.AppMessaging.Messages.AutoUpload;
 using DORLALIA.Helpers.AppStates;
-using DORLALIA.Helpers.AppTypes;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Resources.Localization;
 using DORLALIA.ViewModels.Upload;
 using DORLALIA.Views.Base;
 using DORLALIA.Views.Common;
+using DORLALIA.Views.Entry;
+using DORLALIA.Views.Login;
 
 namespace DORLALIA.Views.Upload;
 
@@ -158,12 +158,12 @@ public partial class UploadPage : BaseContentPage
 
     async void ManualEntry_Clicked(object sender, EventArgs e)
     {
-        await Shell.Current.GoToAsync(nameof(ManualEntry));
+        await Shell.Current.GoToAsync("ManualEntry");
     }
 
     async void BrowsePersonnel_Clicked(object sender, EventArgs e)
     {
-        await Shell.Current.GoToAsync(nameof(PersonSearch));
+        await Shell.Current.GoToAsync("PersonSearch");
     }
 
     #endregion
