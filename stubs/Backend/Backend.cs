@@ -45,6 +45,7 @@ public static class BackendServer
         var data = JsonSerializer.Deserialize<Data>(File.ReadAllText(dataFile));
         var reportIns = new ConcurrentQueue<ReportIn>();
         var passwordResets = new ConcurrentQueue<PasswordReset>();
+        var ssoTokens = new ConcurrentDictionary<string, User>();
         // Issued tokens; a two-factor user's first token is only good for the second factor.
         var tokens = new ConcurrentDictionary<string, (User User, bool Pending)>();
         string Issue(User user, bool pending)
@@ -129,7 +130,11 @@ public static class BackendServer
         {
             var form = await request.ReadFormAsync();
             var user = UserNamed(form["username"].ToString(), ClientCode(request));
-            if (user == null || form["grant_type"] != "password" || form["password"] != user.Password)
+            // With the SSO header the password is a token the sign-in service issued to this user.
+            var signedIn = request.Headers["isSSO"] == "true"
+                ? ssoTokens.TryGetValue(form["password"].ToString(), out var ssoUser) && ssoUser == user
+                : user?.Password != null && form["password"] == user.Password;
+            if (user == null || form["grant_type"] != "password" || !signedIn)
                 return Results.Json(new Dictionary<string, object> { ["error"] = "invalid_grant", ["error_description"] = "The user name or password is incorrect." }, statusCode: 400);
             var issued = DateTime.UtcNow;
             return Results.Json(new Dictionary<string, object>
@@ -142,8 +147,14 @@ public static class BackendServer
         });
 
         api.MapGet("account/GetLoginProvider", (HttpRequest request) =>
-            UserNamed(Query(request, "userName"), ClientCode(request)) is User user
-                ? Ok(new { ProviderType = user.Provider }) : Failed("Unknown user"));
+            UserNamed(Query(request, "userName"), ClientCode(request)) is not User user ? Failed("Unknown user")
+            : user.Provider == null ? Ok(new { ProviderType = (string)null })
+            : Ok(new
+            {
+                ProviderType = user.Provider, FlowType = "New", Scope = "openid profile email",
+                ApplicationId = SignInService.ClientId, RedirectUrl = SignInService.RedirectUrl,
+                MetadataAddress = $"{request.Scheme}://{request.Host}/sso/.well-known/openid-configuration"
+            }));
 
         api.MapGet("account/ValidateToken", (HttpRequest request) =>
             tokens.TryGetValue(Query(request, "token"), out var issued) && issued.User.UserName.Equals(Query(request, "userName"), StringComparison.OrdinalIgnoreCase)
@@ -181,6 +192,8 @@ public static class BackendServer
             Console.WriteLine($"[password-reset] {body.Email} ({body.ClientCode})");
             return Ok(true);
         });
+
+        SignInService.Map(app, data, ssoTokens);
 
         // What the backend received, so a run can be checked.
         app.MapGet("/reportins", () => reportIns.ToArray());

@@ -32,6 +32,9 @@ public sealed class DeviceHost
     public HostConnectivity Network { get; } = new();
     public HostGeolocation Gps { get; } = new();
 
+    /// <summary>The user closes the browser of a sign-in: HOST_BROWSER "close".</summary>
+    public bool BrowserClosed { get; set; } = Environment.GetEnvironmentVariable("HOST_BROWSER") == "close";
+
     /// <summary>The fingerprint sensor: HOST_BIOMETRIC "accept" or "refuse"; without it the device has none.</summary>
     public bool? FingerAccepted { get; set; } = Environment.GetEnvironmentVariable("HOST_BIOMETRIC") switch
     {
@@ -87,6 +90,7 @@ public sealed class DeviceHost
         SetImpl<IFileSystem>(typeof(FileSystem), new HostFileSystem(DataFolder));
         SetImpl<IVibration>(typeof(Vibration), new HostVibration(_print));
         SetImpl<IPhoneDialer>(typeof(PhoneDialer), new HostPhoneDialer(_print));
+        SetImpl<IWebAuthenticator>(typeof(WebAuthenticator), new HostWebAuthenticator(() => BrowserClosed, _print));
         BiometricAuthenticationService.Sensor = request =>
         {
             _print($"[biometric] {request.Title}: {FingerAccepted switch { true => "finger accepted", false => "finger refused", null => "no sensor" }}");

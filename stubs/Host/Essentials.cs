@@ -121,3 +121,31 @@ sealed class HostPhoneDialer(Action<string> print) : IPhoneDialer
     public bool IsSupported => true;
     public void Open(string number) => print($"[dial] {number}");
 }
+
+/// <summary>
+/// The phone's browser for a sign-in: follows the start URL's redirects until one reaches the app's
+/// callback and returns that callback's parameters; a user who closes the browser cancels it.
+/// </summary>
+sealed class HostWebAuthenticator(Func<bool> userCloses, Action<string> print) : IWebAuthenticator
+{
+    public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options) => AuthenticateAsync(options, default);
+
+    public async Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options, CancellationToken cancellationToken)
+    {
+        print($"[browser] {options.Url.GetLeftPart(UriPartial.Path)}");
+        using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        var url = options.Url;
+        while (!userCloses() && !url.ToString().StartsWith(options.CallbackUrl.ToString()))
+        {
+            var response = await client.GetAsync(url, cancellationToken);
+            if (response.Headers.Location == null) break;
+            url = new Uri(url, response.Headers.Location);
+        }
+        if (userCloses() || !url.ToString().StartsWith(options.CallbackUrl.ToString()))
+        {
+            print("[browser] closed");
+            throw new TaskCanceledException();
+        }
+        return new WebAuthenticatorResult(url);
+    }
+}

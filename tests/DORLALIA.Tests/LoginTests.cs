@@ -158,4 +158,29 @@ public class LoginTests
         Assert.True(SignedIn(session));
         Assert.True(session.Printed("[biometric] Biometric Login: finger accepted"));
     }
+
+    [Fact]
+    public void An_openid_user_signs_in_through_the_providers_browser_step()
+    {
+        var session = LoginPageFor("sara.lind");
+
+        session.Tap("Login");
+
+        Assert.True(SignedIn(session));
+        Assert.True(session.Printed("[browser] " + TestBackend.Url + "/sso/authorize"));
+        Assert.Equal(("sara.lind", "Sara"), session.Host.OnUi(() => (AppSettings.Username, AppSettings.UserFirstName)));
+        Assert.True(session.Host.OnUi(() => AppSettings.IsSSO && AppSettings.Biometrics2 == ""));
+    }
+
+    [Fact]
+    public void Closing_the_providers_browser_cancels_the_sign_in()
+    {
+        var session = LoginPageFor("sara.lind");
+        session.Host.BrowserClosed = true;
+
+        session.Tap("Login");
+
+        Assert.Contains("  Login cancelled by user. Redirecting to login page. Please try again.", CloseMessage(session));
+        Assert.False(session.Host.OnUi(() => AppSettings.IsLoggedIn));
+    }
 }

@@ -1,6 +1,11 @@
+using Duende.IdentityModel.Client;
+using Duende.IdentityModel.OidcClient;
+using Duende.IdentityModel.OidcClient.Browser;
 using DORLALIA.Helpers.AppMessaging.Messages.Common;
 using DORLALIA.Helpers.AppMessaging.Messages.Login;
 using DORLALIA.Helpers.AppSettings;
+using DORLALIA.Helpers.Auth;
+using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Enums;
 using DORLALIA.Helpers.Utility;
 using DORLALIA.Models.Login;
@@ -85,13 +90,64 @@ namespace DORLALIA.ViewModels.Login
                 AuthenticationDescriptionModel provider = await _loginService.GetLoginProvider(Username, ClientCode);
                 if (provider == null)
                     SendStatus(AuthStatus.NoProvider, AppStrings.Login_InvalidCredentials);
-                else
+                else if (!Enum.TryParse(provider.ProviderType, true, out AuthProviderType providerType) || !Enum.IsDefined(providerType))
                     SendStatus(AuthStatus.NeedPassword);
+                else if (providerType == AuthProviderType.OpenID)
+                    await LoginOpenID(provider);
+                else
+                    SendStatus(AuthStatus.LoginFailed, AppStrings.Login_AuthenticationServiceNotSupported);
             }
             catch (Exception ex)
             {
                 SendStatus(AuthStatus.SystemError, ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The provider's sign-in in the browser (authorization code with PKCE), then the app's own
+        /// sign-in with the token it gave.
+        /// </summary>
+        private async Task LoginOpenID(AuthenticationDescriptionModel provider)
+        {
+            OpenIDConfigurationModel configuration = await _loginService.GetOpenIDConfiguration(provider.MetadataAddress);
+            if (configuration == null)
+            {
+                SendStatus(AuthStatus.OpenIDSystemException, AppStrings.Login_InvalidConfiguration);
+                return;
+            }
+
+            var client = new OidcClient(new OidcClientOptions
+            {
+                ClientId = provider.ApplicationId,
+                RedirectUri = provider.RedirectUrl ?? SSOConstants.OpenIDCallback,
+                Scope = (provider.Scope ?? SSOConstants.OpenIDScopes).Replace(',', ' '),
+                Browser = new WebBrowserAuthenticator(),
+                LoadProfile = false,
+                // The provider information comes from the app's own read of the discovery document,
+                // which takes no key set; this client checks no identity token signature.
+                Policy = { Discovery = { RequireKeySet = false } },
+                ProviderInformation = new ProviderInformation
+                {
+                    IssuerName = configuration.Issuer,
+                    AuthorizeEndpoint = configuration.AuthorizationEndpoint,
+                    TokenEndpoint = configuration.TokenEndpoint,
+                    UserInfoEndpoint = configuration.UserInfoEndpoint
+                }
+            });
+            var request = new Duende.IdentityModel.OidcClient.LoginRequest
+            {
+                FrontChannelExtraParameters = new Parameters { { "login_hint", Username } }
+            };
+            var result = await client.LoginAsync(request);
+
+            if (result.Error == nameof(BrowserResultType.UserCancel))
+                SendStatus(AuthStatus.OpenIDUserCanceled, AppStrings.Login_UserCanceledLogin);
+            else if (result.IsError)
+                SendStatus(AuthStatus.OpenIDNotAuthenticated, AppStrings.Login_ProviderAuthenticationFailed);
+            else if (string.IsNullOrEmpty(result.AccessToken))
+                SendStatus(AuthStatus.OpenIDNoTokenReceived, AppStrings.Login_NoTokenReceived);
+            else
+                Login(Username, result.AccessToken, isSso: true);
         }
 
         public void LoginLegacy(string password) => Login(Username, password);
@@ -101,13 +157,13 @@ namespace DORLALIA.ViewModels.Login
         /// </summary>
         public void PerformBiometricLogin() => Login(AppSettings.Biometrics1, AppSettings.Biometrics2);
 
-        private async void Login(string username, string password)
+        private async void Login(string username, string password, bool isSso = false)
         {
             try
             {
                 _loginUsername = username;
                 _loginPassword = password;
-                _loginResult = await _loginService.Login(new LoginRequestModel(username, password, ClientCode), false);
+                _loginResult = await _loginService.Login(new LoginRequestModel(username, password, ClientCode), isSso);
 
                 if (!string.IsNullOrEmpty(_loginResult.Error) || string.IsNullOrEmpty(_loginResult.AccessToken))
                 {
@@ -200,8 +256,12 @@ namespace DORLALIA.ViewModels.Login
             AppSettings.ExpireDate = _loginResult.ExpiresLogin;
             AppSettings.IsShared = _loginResult.Shared;
             AppSettings.IsSSO = App.IsSSO;
-            AppSettings.Biometrics1 = _loginUsername;
-            AppSettings.Biometrics2 = _loginPassword;
+            // A provider's token can't be replayed, so only a password sign-in is kept for biometrics.
+            if (!App.IsSSO)
+            {
+                AppSettings.Biometrics1 = _loginUsername;
+                AppSettings.Biometrics2 = _loginPassword;
+            }
 
             AutoLoginResult user = await _loginService.PerformAutoLoginAsync(_loginResult.PersonID);
             AppSettings.Username = string.IsNullOrEmpty(user.Username) ? _loginUsername : user.Username;
