@@ -6,7 +6,14 @@ using Mopups.Pages;
 
 namespace Mopups.Constants { internal static class Namespace { } }
 
-namespace Mopups.Hosting { internal static class Namespace { } }
+namespace Mopups.Hosting
+{
+    public static class AppHostBuilderExtensions
+    {
+        /// <summary>On a phone this hooks the popup layer into the platform; here the host draws popups.</summary>
+        public static MauiAppBuilder ConfigureMopups(this MauiAppBuilder builder) => builder;
+    }
+}
 
 namespace Mopups.Enums
 {

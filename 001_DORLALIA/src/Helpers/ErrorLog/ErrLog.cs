@@ -34,7 +34,7 @@ namespace DORLALIA.Helpers.ErrorLog
         /// <param name="file"></param>
         /// <param name="method"></param>
         /// <param name="logOnly"></param>
-        public static async void Log(Exception ex, [CallerFilePath] string file = "", [CallerMemberName] string method = "", bool logOnly = false)
+        public static async void Log(this Exception ex, [CallerFilePath] string file = "", [CallerMemberName] string method = "", bool logOnly = false)
         {
             // Exception message
             if (!logOnly && !SuppressAlerts)

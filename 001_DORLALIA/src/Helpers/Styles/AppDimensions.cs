@@ -28,6 +28,8 @@ namespace DORLALIA.Helpers.Constants
         public static double PageTitleFontSize { get; } = 24;
         public static double PopupTitleFontSize { get; } = 20;
         public static double LoginLogoSize { get; } = 200;
+        public static double NavBarFontSize { get; } = 16;
+        public static double IconButtonImageDefaultSize { get; } = 24;
 
         public static Thickness DefaultBorderMargin { get; } = new Thickness(5);
         public static Thickness DefaultBorderPadding { get; } = new Thickness(10);
@@ -40,6 +42,9 @@ namespace DORLALIA.Helpers.Constants
         public static RoundRectangle PopupBorderStrokeShape { get; } = new RoundRectangle { CornerRadius = 10 };
 
         public static double ListGroupHeaderFontSize { get; } = 16;
+        public static double ListGroupHeaderAddIconSize { get; } = 24;
+        public static double ListGroupHeaderArrowSize { get; } = 24;
+        public static double ListGroupHeaderEditIconSize { get; } = 24;
         public static Thickness ListGroupHeaderMargin { get; } = new Thickness(5, 5, 5, 0);
         public static Thickness ListGroupHeaderPadding { get; } = new Thickness(10, 5);
         public static double ListGroupHeaderStrokeThickness { get; } = 1;
@@ -52,6 +57,11 @@ namespace DORLALIA.Helpers.Constants
         public static double ListItemDeleteIconSize { get; } = 24;
         public static Thickness ListItemDeleteIconMargin { get; } = new Thickness(0, 0, 10, 0);
         public static double ListItemEditIconSize { get; } = 24;
+        public static double ListItemEditIconWrapperSize { get; } = 40;
+        public static double ListItemSelectedBulletSize { get; } = 20;
+        public static CornerRadius ListItemSelectedBulletStrokeShape { get; } = new CornerRadius(10);
+        public static double ListInfoIconSize { get; } = 24;
+        public static double ListPickerArrowSize { get; } = 16;
         public static Thickness ListItemEditIconMargin { get; } = new Thickness(0, 0, 10, 0);
         public static double ListItemSwipeIconSize { get; } = 24;
         public static Thickness ListItemSwipeIconMargin { get; } = new Thickness(0, 0, 10, 0);

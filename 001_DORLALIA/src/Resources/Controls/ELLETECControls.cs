@@ -13,6 +13,10 @@ public class ELLETECButton : Button
 {
 }
 
+public class ELLETECSwitch : Switch
+{
+}
+
 /// <summary>
 /// The caption above an entry.
 /// </summary>

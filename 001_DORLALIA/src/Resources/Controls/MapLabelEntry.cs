@@ -28,12 +28,12 @@ public class MapLabelEntry : Entry
   protected async void OnFocused(object sender, EventArgs args)
   {
     // Show the keyboard when this entry gets focus
-    await this.ShowSoftInputAsync();
+    await this.ShowSoftInputAsync(CancellationToken.None);
     
   }
 
   protected async void OnUnfocused(object sender, EventArgs args)
   {
-    await this.HideSoftInputAsync();
+    await this.HideSoftInputAsync(CancellationToken.None);
   }
 }

@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Handlers;
 using DORLALIA.Helpers.AppMessaging.Messages.Common;
-using DORLALIA.Dorlalia;
 
 namespace DORLALIA.Resources.Controls;
 
@@ -51,6 +50,7 @@ public partial class ReportInSearchBar : Border
 
         // Appended to the shared SearchBar handler mapper, so it applies to every SearchBar in the
         // app and is registered again on each construction.
+#if ANDROID
         SearchBarHandler.Mapper.AppendToMapping("ReportInSearchBar", (handler, view) =>
         {
 
@@ -61,6 +61,7 @@ public partial class ReportInSearchBar : Border
             autoWrapper = autoWrapper.GetChildAt(1) as Android.Widget.LinearLayout;
             autoWrapper.Background = null;
         });
+#endif
 
         InitializeComponent();
 

@@ -2,7 +2,6 @@ using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;
 using DORLALIA.Helpers.Constants;
 using DORLALIA.Helpers.Controls;
-using DORLALIA.Dorlalia;
 
 
 namespace DORLALIA.Resources.Controls;

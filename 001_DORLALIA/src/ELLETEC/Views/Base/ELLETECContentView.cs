@@ -78,10 +78,12 @@ public class ELLETECContentView : ContentView
         {
             // Focus is read from the current Android activity; any failure here is logged so a
             // background tap never throws.
+#if ANDROID
             if (Platform.CurrentActivity.CurrentFocus is not null)
             {
                 Platform.CurrentActivity.HideKeyboard(Platform.CurrentActivity.CurrentFocus);
             }
+#endif
         }
         catch (Exception ex)
         {
