@@ -10,4 +10,6 @@ public static class BaseDimensions
     public static double ScreenWidth => AppDimensions.ScreenWidth;
     public static double ScreenHeight => AppDimensions.ScreenHeight;
     public static Thickness LogoMargin { get; } = new Thickness(0, 20, 0, 10);
+    public static Thickness ZeroMargin { get; } = new Thickness(0);
+    public static Thickness ZeroPadding => AppDimensions.ZeroPadding;
 }
