@@ -1,5 +1,5 @@
 // Stand-in for the Android device and MAUI's Android platform. It installs what the platform would
-// (dispatcher, main thread, essentials, permissions, alerts, toasts, camera), builds the app with the
+// (dispatcher, main thread, essentials, permissions, alerts, toasts, popups, camera), builds the app with the
 // app's own MauiProgram.CreateMauiApp(), opens its window as Android does, and offers what a user does
 // on the screen: read it, tap, type, scan, answer an alert, go back.
 using System.Collections.Concurrent;
@@ -31,6 +31,9 @@ public sealed class DeviceHost
 
     public HostConnectivity Network { get; } = new();
     public HostGeolocation Gps { get; } = new();
+
+    /// <summary>The user's answer to every permission: HOST_PERMISSIONS "denied", else granted.</summary>
+    public bool PermissionsGranted { get; set; } = Environment.GetEnvironmentVariable("HOST_PERMISSIONS") != "denied";
 
     /// <summary>The user closes the browser of a sign-in: HOST_BROWSER "close".</summary>
     public bool BrowserClosed { get; set; } = Environment.GetEnvironmentVariable("HOST_BROWSER") == "close";
@@ -106,7 +109,7 @@ public sealed class DeviceHost
 
     static bool _patched;
 
-    /// <summary>What the platform answers that MAUI has no hook for: permissions and the alert service.</summary>
+    /// <summary>What the platform answers that MAUI has no hook for: permissions, the alert service, toasts and popups.</summary>
     static void PatchOnce()
     {
         if (_patched) return;
@@ -115,8 +118,8 @@ public sealed class DeviceHost
         void Prefix(Type type, string method, string prefix) =>
             harmony.Patch(type.GetMethod(method), prefix: new HarmonyMethod(typeof(DeviceHost), prefix));
         var permission = typeof(Permissions.BasePlatformPermission);
-        Prefix(permission, nameof(Permissions.BasePlatformPermission.CheckStatusAsync), nameof(PermissionGranted));
-        Prefix(permission, nameof(Permissions.BasePlatformPermission.RequestAsync), nameof(PermissionGranted));
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.CheckStatusAsync), nameof(PermissionAnswer));
+        Prefix(permission, nameof(Permissions.BasePlatformPermission.RequestAsync), nameof(PermissionAnswer));
         Prefix(permission, nameof(Permissions.BasePlatformPermission.ShouldShowRationale), nameof(NoRationale));
         Prefix(permission, nameof(Permissions.BasePlatformPermission.EnsureDeclared), nameof(Skip));
         Prefix(typeof(MauiAppBuilder), nameof(MauiAppBuilder.Build), nameof(AddPlatformServices));
@@ -125,7 +128,11 @@ public sealed class DeviceHost
         MopupService.Instance.Popped += (s, popup) => _current._print($"[popup closed] {popup.GetType().Name}");
     }
 
-    static bool PermissionGranted(ref Task<PermissionStatus> __result) { __result = Task.FromResult(PermissionStatus.Granted); return false; }
+    static bool PermissionAnswer(ref Task<PermissionStatus> __result)
+    {
+        __result = Task.FromResult(_current.PermissionsGranted ? PermissionStatus.Granted : PermissionStatus.Denied);
+        return false;
+    }
     static bool NoRationale(ref bool __result) { __result = false; return false; }
     static bool Skip() => false;
 

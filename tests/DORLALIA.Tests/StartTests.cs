@@ -37,6 +37,27 @@ public class StartTests
         }
     }
 
+    [Fact]
+    public void Without_permissions_the_home_screen_asks_for_location_access_in_the_settings()
+    {
+        Environment.SetEnvironmentVariable("HOST_PERMISSIONS", "denied");
+        try
+        {
+            var session = AppSession.Start();
+
+            Assert.True(session.Shows("Select a location to begin."));
+            Assert.DoesNotContain(session.Host.Show(), line => line.Contains("[Scan New Location]") || line.Contains("[Enable Camera]"));
+            Assert.False(session.Host.OnUi(() => ((DORLALIA.ViewModels.Upload.UploadPageViewModel)session.Host.TopPage.BindingContext).CanScan));
+
+            session.Tap("Request Access");
+            Assert.True(session.Printed("[settings]"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("HOST_PERMISSIONS", null);
+        }
+    }
+
     [Theory]
     [InlineData("en-GB", null, "en")]
     [InlineData("de-DE", null, "en")]
