@@ -146,6 +146,9 @@ public class MainActivity : MauiAppCompatActivity
 
         // Singleton for parent window
         SSOConstants.ParentWindow = this;
+
+        RegisterErrorHandlers();
+        DisplayCrashReport();
         
     }
 
