@@ -372,7 +372,16 @@ sealed class StubHandler(IMauiContext context) : IViewHandler
     public void SetMauiContext(IMauiContext mauiContext) { }
     public void SetVirtualView(IElement view) => VirtualView = view;
     public void UpdateValue(string property) { }
-    public void Invoke(string command, object args) { }
+    /// <summary>The platform answers focus requests: one view at a time takes the focus, and gives it back when asked.</summary>
+    public void Invoke(string command, object args)
+    {
+        if (command is not (nameof(IView.Focus) or nameof(IView.Unfocus)) || VirtualView is not IView view) return;
+        if (_focused != null) _focused.IsFocused = false;
+        _focused = command == nameof(IView.Focus) ? view : null;
+        view.IsFocused = _focused != null;
+        (args as FocusRequest)?.TrySetResult(true);
+    }
+    static IView _focused;
     public void DisconnectHandler() { }
     public Size GetDesiredSize(double widthConstraint, double heightConstraint) => new(widthConstraint, heightConstraint);
     public void PlatformArrange(Rect frame) { }

@@ -81,6 +81,7 @@ public class LoginTests
         Assert.True(session.Shows("== SharedLoginPopup =="));
         session.Host.Type(1, "Ann");
         session.Host.Type(2, "Lee");
+        Assert.Equal(0, session.Count("[alert]"));
         session.Tap("Continue");
 
         Assert.True(SignedIn(session));
@@ -101,6 +102,7 @@ public class LoginTests
         EnterPassword(session, "dock-Key3");
         Assert.True(session.Shows("== TwoFactorLoginPopup =="));
         session.Host.Type(1, "481516");
+        Assert.Equal(0, session.Count("[alert]"));
         session.Tap("Continue");
 
         Assert.True(SignedIn(session));
@@ -115,6 +117,9 @@ public class LoginTests
         Assert.True(session.Shows("== ChangePasswordPopup =="));
         session.Host.Type(1, "temp-Key4");
         session.Host.Type(2, "new-Key4");
+        session.Host.Type(3, "new-Key5");
+        Assert.True(session.Shows("[Continue] (disabled)"));
+        Assert.Equal(0, session.Count("[alert]"));
         session.Host.Type(3, "new-Key4");
         session.Tap("Continue");
         Assert.Contains("  Successfully Changed Your Password", CloseMessage(session));
