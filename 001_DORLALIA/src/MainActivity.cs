@@ -309,8 +309,9 @@ public class MainActivity : MauiAppCompatActivity
         Locale.Default = locale;
 
         // New way
-        var config = new Android.Content.Res.Configuration();
+        var config = new Android.Content.Res.Configuration(Resources.Configuration);
         config.SetLocale(locale);
+        Resources.UpdateConfiguration(config, Resources.DisplayMetrics);
     }
 
     private void RegisterErrorHandlers()

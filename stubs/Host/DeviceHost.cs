@@ -85,6 +85,7 @@ public sealed class DeviceHost
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)
             .Invoke(null, [(Func<bool>)(() => Ui.IsUiThread), (Action<Action>)(a => Ui.Dispatch(a))]);
         SetImpl<IPreferences>(typeof(Preferences), new FilePreferences(Path.Combine(DataFolder, "preferences.json")));
+        SetImpl<ISecureStorage>(typeof(SecureStorage), new HostSecureStorage(Path.Combine(DataFolder, "secure-storage.json")));
         SetImpl<IConnectivity>(typeof(Connectivity), Network);
         SetImpl<IGeolocation>(typeof(Geolocation), Gps);
         SetImpl<IAppInfo>(typeof(AppInfo), new HostAppInfo(_print));

@@ -1,6 +1,6 @@
 // Stand-in for the Android device under MAUI Essentials: the platform pieces MAUI would install on a
-// phone (preferences, connectivity, position, app info, display, files, vibration). Settings come
-// from environment variables, named in the README.
+// phone (preferences, secure storage, connectivity, position, app info, display, files, vibration).
+// Settings come from environment variables, named in the README.
 using System.Text.Json;
 using Microsoft.Maui.Devices.Sensors;
 
@@ -26,6 +26,17 @@ sealed class FilePreferences(string path) : IPreferences
     public void Set<T>(string key, T value, string sharedName = null) { _values[Key(key, sharedName)] = JsonSerializer.Serialize(value); Save(); }
     public T Get<T>(string key, T defaultValue, string sharedName = null) =>
         _values.TryGetValue(Key(key, sharedName), out var text) ? JsonSerializer.Deserialize<T>(text) : defaultValue;
+}
+
+/// <summary>The device's secure storage (on Android, encrypted with a key of the keystore): values in their own file of the data folder.</summary>
+sealed class HostSecureStorage(string path) : ISecureStorage
+{
+    readonly FilePreferences _store = new(path);
+
+    public Task<string> GetAsync(string key) => Task.FromResult(_store.Get<string>(key, null));
+    public Task SetAsync(string key, string value) { _store.Set(key, value); return Task.CompletedTask; }
+    public bool Remove(string key) { var had = _store.ContainsKey(key); _store.Remove(key); return had; }
+    public void RemoveAll() => _store.Clear();
 }
 
 /// <summary>The network: HOST_NETWORK (Internet, None, ...) at start, switched by the host.</summary>

@@ -46,14 +46,17 @@ public class LoginTests
         Assert.True(SignedIn(session));
         Assert.Equal(("ann.lee", "Ann", "Ann Lee", TestBackend.ClientCode),
             session.Host.OnUi(() => (AppSettings.Username, AppSettings.UserFirstName, AppSettings.UserFullName, App.ClientCode)));
+        Assert.False(session.Host.OnUi(() => Preferences.Default.ContainsKey(nameof(AppSettings.AccessToken))));
     }
 
-    [Fact]
-    public void A_wrong_password_shows_the_servers_text_and_signs_nobody_in()
+    [Theory]
+    [InlineData("wrong")]
+    [InlineData("gate-Key1 ")]
+    public void A_wrong_password_shows_the_servers_text_and_signs_nobody_in(string password)
     {
         var session = LoginPageFor("ann.lee");
 
-        EnterPassword(session, "wrong");
+        EnterPassword(session, password);
 
         Assert.Contains("  The user name or password is incorrect.", CloseMessage(session));
         Assert.True(session.Shows("== LoginPage =="));

@@ -1,4 +1,5 @@
 using DORLALIA.DeviceDB;
+using DORLALIA.Helpers.Constants;
 
 namespace DORLALIA.Tests;
 
@@ -23,6 +24,8 @@ public class PersonSearchTests
         Assert.True(session.Shows("> Haddad, Omar"));
         var rows = session.Host.Show().Where(l => l.StartsWith("  > ")).ToList();
         Assert.Equal(["  > Haddad, Omar", "  > Haddad, Lena"], rows);
+        Assert.Equal((AppColors.EntryBackground, AppColors.EntryText),
+            session.Host.OnUi(() => (AppColors.SearchBarWrapperBackground, AppColors.SearchBarText)));
         var before = TestBackend.ReportIns().Count(r => r.BadgeId == OmarHaddad.ToString());
 
         session.Tap("Haddad, Omar");

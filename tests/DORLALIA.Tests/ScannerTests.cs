@@ -1,6 +1,8 @@
 using DORLALIA.DeviceDB;
 using DORLALIA.Helpers.AppStates;
 using DORLALIA.Host;
+using DORLALIA.Resources.Controls;
+using DORLALIA.Views.Entry;
 
 namespace DORLALIA.Tests;
 
@@ -109,6 +111,20 @@ public class ScannerTests
         session.Host.AnswerAlert(true);
         Assert.True(session.Shows("Please Scan Location"));
         Assert.True(session.Host.OnUi(() => ScanState.ScanningLocation && !ScanState.HasLocation));
+    }
+
+    [Fact]
+    public void Leaving_the_scanner_before_a_scan_stops_its_camera_rebuilds()
+    {
+        var session = AppSession.Start();
+        session.OpenScanner();
+        var page = session.Host.OnUi(() => (ScannerPage)Shell.Current.CurrentPage);
+
+        Assert.True(session.Host.Back());
+        Assert.True(session.Shows("== HomeScreen =="));
+        Thread.Sleep(2000);
+
+        Assert.False(session.Host.OnUi(() => page.FindByName<Grid>("ScannerContainer").Children.OfType<BadgeScanner>().Any()));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using DORLALIA.DeviceDB;
 using DORLALIA.Helpers.AppSettings;
 using DORLALIA.Helpers.ErrorLog;
+using DORLALIA.Views.Common;
 using DORLALIA.Views.HomeScreen;
 
 namespace DORLALIA.Tests;
@@ -18,6 +19,25 @@ public class StartTests
         Assert.Contains("  Welcome", screen);
         Assert.DoesNotContain(screen, line => line.Contains("No connection"));
         Assert.IsType<HomeScreen>(session.Host.TopPage);
+    }
+
+    [Fact]
+    public void A_nested_wait_keeps_its_popup_until_the_outer_operation_hides_it()
+    {
+        var session = AppSession.Start();
+        Assert.True(session.Shows("[Scan New Location]"));
+        bool WaitShown() => session.Host.OnUi(() => Mopups.Services.MopupService.Instance.PopupStack.OfType<PleaseWaitPopup>().Any());
+
+        session.Host.Run(async () =>
+        {
+            await WaitNotificationManager.ShowPleaseWait("outer");
+            await WaitNotificationManager.ShowPleaseWait("inner");
+            await WaitNotificationManager.HidePleaseWait("inner");
+        });
+        Assert.True(WaitShown());
+
+        session.Host.Run(() => WaitNotificationManager.HidePleaseWait("outer"));
+        Assert.False(WaitShown());
     }
 
     [Fact]

@@ -184,7 +184,7 @@ namespace DORLALIA.Services
                 catch (TaskCanceledException tcex)
                 {
                     // Timeout or exception occurred
-                    if (attempts == 3 || tcex.CancellationToken.IsCancellationRequested)
+                    if (attempts == 3 || tcex.InnerException is not TimeoutException)
                     {
                         // Final attempt does not loop again, so return null.
                         finished = true;
@@ -363,13 +363,13 @@ namespace DORLALIA.Services
 
                         if (typeof(T) == typeof(string))
                         {
-                            // For string results the brackets are stripped, so Data ["abc"]
-                            // deserializes as "abc".
-                            resultStringData = resultStringData.Replace("[", "");
-                            resultStringData = resultStringData.Replace("]", "");
-                            // An empty array leaves no text at all, so the JSON literal for an
-                            // empty string is used instead.
-                            if (resultStringData == "") resultStringData = "\"\"";
+                            // For string results an array of one string gives that string, so
+                            // Data ["abc"] and Data "abc" both deserialize as "abc", and the value
+                            // is kept as JSON text. An empty array gives an empty string.
+                            Newtonsoft.Json.Linq.JToken data = Newtonsoft.Json.Linq.JToken.FromObject(result.Data);
+                            if (data is Newtonsoft.Json.Linq.JArray array && array.Count <= 1)
+                                data = array.Count == 1 ? array[0] : "";
+                            resultStringData = data.ToString(Formatting.None);
                         }
 
                         responseData = await Task.Run(() => JsonConvert.DeserializeObject<T>(resultStringData));

@@ -75,8 +75,10 @@ public class LocalDBBase
     {
         try
         {
-            await CreateSystemTables();
-            await CreateDBTables();
+            bool systemTables = await CreateSystemTables();
+            bool dbTables = await CreateDBTables();
+            if (!systemTables || !dbTables)
+                this.LastErrorMessage = "LocalDB: the tables could not be created";
         }
         catch (Exception ex)
         {

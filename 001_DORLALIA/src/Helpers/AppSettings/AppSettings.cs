@@ -18,10 +18,13 @@ namespace DORLALIA.Helpers.AppSettings
             set => Preferences.Set(nameof(CurrentDomain), value);
         }
 
+        /// <summary>
+        /// Kept in secure storage, not in the Preferences store.
+        /// </summary>
         public static string AccessToken
         {
-            get => Preferences.Get(nameof(AccessToken), string.Empty);
-            set => Preferences.Set(nameof(AccessToken), value);
+            get => SecureStorage.Default.GetAsync(nameof(AccessToken)).GetAwaiter().GetResult() ?? string.Empty;
+            set => SecureStorage.Default.SetAsync(nameof(AccessToken), value ?? string.Empty).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -214,12 +217,13 @@ namespace DORLALIA.Helpers.AppSettings
         }
 
         /// <summary>
-        /// Clears every key in the default store, not only these properties, and so also everything
-        /// Settings exposes.
+        /// Clears every key in the default store and in secure storage, not only these properties,
+        /// and so also everything Settings exposes.
         /// </summary>
         public static void ClearAll()
         {
             Preferences.Clear();
+            SecureStorage.Default.RemoveAll();
         }
     }
 
@@ -238,10 +242,13 @@ namespace DORLALIA.Helpers.AppSettings
             set => Preferences.Set(nameof(CurrentDomain), value);
         }
 
+        /// <summary>
+        /// Kept in secure storage, not in the Preferences store.
+        /// </summary>
         public static string AccessToken
         {
-            get => Preferences.Get(nameof(AccessToken), string.Empty);
-            set => Preferences.Set(nameof(AccessToken), value);
+            get => SecureStorage.Default.GetAsync(nameof(AccessToken)).GetAwaiter().GetResult() ?? string.Empty;
+            set => SecureStorage.Default.SetAsync(nameof(AccessToken), value ?? string.Empty).GetAwaiter().GetResult();
         }
 
         public static string Biometrics1
@@ -341,11 +348,12 @@ namespace DORLALIA.Helpers.AppSettings
         }
 
         /// <summary>
-        /// Wipes the same store as AppSettings.ClearAll.
+        /// Wipes the same stores as AppSettings.ClearAll.
         /// </summary>
         public static void ClearAll()
         {
             Preferences.Clear();
+            SecureStorage.Default.RemoveAll();
         }
     }
 }

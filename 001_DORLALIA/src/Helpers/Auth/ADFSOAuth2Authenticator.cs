@@ -124,12 +124,12 @@ namespace DORLALIA.Helpers.Auth
         protected override void OnRedirectPageLoaded(Uri url, IDictionary<string, string> query, IDictionary<string, string> fragment)
         {
             base.OnRedirectPageLoaded(url, query, fragment);
-            // Runs only on fault; reading Exception marks the faulted task as observed.
+            // Runs only on fault; each error is reported through OnError, so the sign-in ends.
             GetTokenAsync(query).ContinueWith(t => {
                 var exc = t.Exception.Flatten();
                 foreach (var e in exc.InnerExceptions)
                 {
-
+                    OnError(e);
                 }
             }, TaskContinuationOptions.OnlyOnFaulted);
         }

@@ -236,18 +236,18 @@ public static class AppColors
 
     public static Color HeaderFooterBackground { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? NearBlack : LightGray;
 
-    public static Color SearchBarWrapperBackground { get; set; } = RuntimeDeviceInfo.AppDevice.IsiOSDevice ? Colors.Transparent : SearchBarBackground;
-    public static Color SearchBarBackground { get; set; } = EntryBackground;
-    public static Color SearchBarCancelButton { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? LightGray : DarkGray;
-    public static Color SearchBarText { get; set; } = EntryText;
-    public static Color SearchCardBody { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? DarkGray : Colors.White;
-    public static Color SearchCardText { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? Colors.White : DarkGray;
-
     public static Color EntryCaption { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? LightGray : DarkGray;
     public static Color EntryText { get; set; } = AppText;
     public static Color EntryBackground { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? NearBlack : LightGray;
     public static Color EntryUnderline { get; set; } = BottomBorderColor;
     public static Color RequiredEntryAsterisk { get; set; } = (RuntimeDeviceInfo.AppDevice.IsDarkTheme) ? Colors.Crimson : Colors.Red;
+
+    public static Color SearchBarBackground { get; set; } = EntryBackground;
+    public static Color SearchBarWrapperBackground { get; set; } = RuntimeDeviceInfo.AppDevice.IsiOSDevice ? Colors.Transparent : SearchBarBackground;
+    public static Color SearchBarCancelButton { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? LightGray : DarkGray;
+    public static Color SearchBarText { get; set; } = EntryText;
+    public static Color SearchCardBody { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? DarkGray : Colors.White;
+    public static Color SearchCardText { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? Colors.White : DarkGray;
 
     // BottomDrawer properties.
     public static Color BottomDrawerBackground { get; set; } = RuntimeDeviceInfo.AppDevice.IsDarkTheme ? NearBlack : NearWhite;
@@ -272,13 +272,13 @@ public static class AppColors
 
     // List
     public static Color CheckboxColor { get; set; } = ListItemText;
-    public static Color CheckboxChecked { get; set; } = CheckIn;
     public static Color CheckAuto { get; set; } = Colors.Blue;
     /// <summary>
     /// Dark theme uses a brighter green so it stays readable on dark surfaces.
     /// </summary>
     public static Color CheckIn { get; set; } = (RuntimeDeviceInfo.AppDevice.IsDarkTheme) ? Color.FromArgb("#4CFF00") : Color.FromArgb("#49A449");
     public static Color CheckOut { get; set; } = (RuntimeDeviceInfo.AppDevice.IsDarkTheme) ? Color.FromArgb("#FF0066") : Colors.Red;
+    public static Color CheckboxChecked { get; set; } = CheckIn;
 
     public static Color CheckInOutButtonText { get; set; } = Colors.White;
     /// <summary>

@@ -8,10 +8,9 @@ namespace DORLALIA.Helpers.Extensions
     public static class DateTimeExtensions
     {
         /// <summary>
-        /// The epoch is marked Local, so conversions are relative to local midnight rather than
-        /// UTC.
+        /// The Unix epoch, midnight UTC.
         /// </summary>
-        static DateTime _unixEpoch = new(1970, 1, 1, 0, 0, 0, DateTimeKind.Local);
+        static DateTime _unixEpoch = new(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         /// <summary>
         /// Maps the offset of the value, formatted as "zzz" such as "-05:00", to an abbreviation
         /// for the chosen region. Offsets or regions with no entry keep the raw offset, which then
@@ -244,7 +243,7 @@ namespace DORLALIA.Helpers.Extensions
                 case "-09:00":
                     switch (location)
                     {
-                        case TimeZoneLocation.NorthAmerica: timeZoneOffset = "AKDT"; break;
+                        case TimeZoneLocation.NorthAmerica: timeZoneOffset = "AKST"; break;
                         case TimeZoneLocation.Pacific: timeZoneOffset = "GAMT"; break;
                         case TimeZoneLocation.Military: timeZoneOffset = "V"; break;
                     }
@@ -282,7 +281,7 @@ namespace DORLALIA.Helpers.Extensions
                     switch (location)
                     {
                         case TimeZoneLocation.Asia: timeZoneOffset = "YAKST"; break;
-                        case TimeZoneLocation.Australia: timeZoneOffset = "ACDT"; break;
+                        case TimeZoneLocation.Australia: timeZoneOffset = "AEST"; break;
                         case TimeZoneLocation.Pacific: timeZoneOffset = "PGT"; break;
                         case TimeZoneLocation.Antarctica: timeZoneOffset = "DDUT"; break;
                         case TimeZoneLocation.Military: timeZoneOffset = "K"; break;
@@ -408,7 +407,7 @@ namespace DORLALIA.Helpers.Extensions
         }
 
         /// <summary>
-        /// Adds seconds to the Local-kind epoch, then ToLocalTime on a Local value leaves it as is.
+        /// Adds seconds to the UTC epoch, then gives the local time.
         /// </summary>
         public static DateTime ToDateTime(this long unixTimeStamp)
         {
@@ -420,7 +419,7 @@ namespace DORLALIA.Helpers.Extensions
         public static long ToUnixTimeSeconds(this DateTime dateTime)
         {
             // Rounds to the nearest whole second via Convert.ToInt64, so 1.5 seconds gives 2.
-            long unixTimeStampInSeconds = Convert.ToInt64((dateTime - _unixEpoch).TotalSeconds);
+            long unixTimeStampInSeconds = Convert.ToInt64((dateTime.ToUniversalTime() - _unixEpoch).TotalSeconds);
             return unixTimeStampInSeconds;
         }
 

@@ -20,7 +20,7 @@ namespace DORLALIA.Helpers.Extensions
         /// </summary>
         /// <param name="aval"></param>
         /// <returns></returns>
-        public static string NullIfEmpty(this string aval) => string.IsNullOrEmpty(aval.Trim()) ? null : aval.Trim();
+        public static string NullIfEmpty(this string aval) => string.IsNullOrEmpty(aval?.Trim()) ? null : aval.Trim();
 
         /// <summary>
         /// Null becomes empty text; anything else is trimmed.

@@ -67,8 +67,8 @@ public class DateTimeUtils
       date += value.ToString("hh:mm tt") + " ";
       date += value.ToTimeZoneAbbreviation(TimeZoneLocation.NorthAmerica);
 
-      // UtcNow minus a value of any Kind; local times skew the difference by the UTC offset.
-      TimeSpan elapsed = DateTime.UtcNow.Subtract(value);
+      // UtcNow minus the value in UTC, so a local time is not skewed by the UTC offset.
+      TimeSpan elapsed = DateTime.UtcNow.Subtract(value.ToUniversalTime());
       // Older than 7 days switches to relative wording, replacing the full stamp.
       if (elapsed.TotalDays > 7)
       {

@@ -101,10 +101,12 @@ namespace DORLALIA.Helpers.Utility
                 // after this pass are bulleted with "* ".
                 while (displayText.IndexOf("<ol>", index) >= 0)
                 {
-                    // endIndex is found before any items are replaced. Each "<li>" that is
-                    // replaced with "n. " changes the string length, so items near the end of a
-                    // long list can fall outside the limit.
+                    // endIndex is found before any items are replaced, and moved with each
+                    // replacement that changes the string length. A list with no "</ol>" runs to
+                    // the end of the text.
                     int endIndex = displayText.IndexOf("</ol>", index);
+                    if (endIndex < 0)
+                        endIndex = displayText.Length;
                     index = displayText.IndexOf("<li>", index);
                     int itemNumber = 0;
                     while (index >= 0 && index < endIndex)
@@ -113,10 +115,12 @@ namespace DORLALIA.Helpers.Utility
                         // The text before the item has its "<ol>" removed, which shifts the rest
                         // of the string. index still points at the number just inserted, and the
                         // next search starts from there.
+                        int length = displayText.Length;
                         displayText = displayText.Substring(0, index).Replace("<ol>", "") + itemNumber + ". " + displayText.Substring(index + "<li>".Length);
+                        endIndex -= length - displayText.Length;
                         index = displayText.IndexOf("<li>", index);
                     }
-                    // The outer search resumes from the old "</ol>" position, capped at the
+                    // The outer search resumes from the "</ol>" position, capped at the
                     // current length, so the next "<ol>" is looked for after this list.
                     index = displayText.Length > endIndex ? endIndex : displayText.Length;
                 }
@@ -323,9 +327,9 @@ namespace DORLALIA.Helpers.Utility
                     tableRow++;
                     if (!token.Contains("data-row"))
                     {
-                        // The ids are made by concatenating numbers with no separator. Table 1 row
-                        // 12 and table 11 row 2 both give "row-112".
-                        row = $"row-{table}{tableRow}";
+                        // The ids join the numbers with dashes, so table 1 row 12 ("row-1-12")
+                        // and table 11 row 2 ("row-11-2") differ.
+                        row = $"row-{table}-{tableRow}";
                         listExtraAttributes = " data-row=\"" + row + "\">";
                         html_tokens[i] = token.Replace(">", listExtraAttributes);
                     }
@@ -340,7 +344,7 @@ namespace DORLALIA.Helpers.Utility
                     else
                     {
                         containsCell = true;
-                        cell = $"cell-{table}{tableRow}{tableCell}";
+                        cell = $"cell-{table}-{tableRow}-{tableCell}";
                         listExtraAttributes = " data-row=\"" + row + "\">";
                         token = token.Replace(">", listExtraAttributes);
                         // Each new cell's content is wrapped in a qlbt-cell-line paragraph, and
@@ -365,9 +369,9 @@ namespace DORLALIA.Helpers.Utility
                 }
                 else if (token.StartsWith("</table"))
                 {
-                    // Only the row counter is reset here. inTable stays true after the first
-                    // table, so every later heading is turned into bold too.
+                    // The row counter is reset here, and headings after the table stay headings.
                     tableRow = 0;
+                    inTable = false;
                 }
                 else if (token.StartsWith("<h"))
                 {
@@ -431,7 +435,7 @@ namespace DORLALIA.Helpers.Utility
                         currentLists.RemoveAt(0);
                     html_tokens[i] = "</ol data-list=\"unordered\">";
                 }
-                else if (token.Contains("\r") || token.Contains(r))
+                else if ((token.Contains("\r") || token.Contains(r)) && !(token.Contains("\n") || token.Contains(n)))
                 {
                     token = token.Replace("\r", "");
                     token = token.Replace(r, "");
@@ -439,6 +443,7 @@ namespace DORLALIA.Helpers.Utility
                 }
                 else if (token.Contains("\n") || token.Contains(n))
                 {
+                    token = token.Replace("\r", "").Replace(r, "");
                     token = token.Replace("\n", "");
                     token = token.Replace(n, "");
 
@@ -470,6 +475,7 @@ namespace DORLALIA.Helpers.Utility
 
 
             List<string> html_tokens = TokenizeHTML(html);
+            List<bool> restoredLists = new List<bool>();
 
             // Read through the tokens and look for <ol>s that actually encode <ul>s.
             for (int i = 0; i < html_tokens.Count; i++)
@@ -486,6 +492,7 @@ namespace DORLALIA.Helpers.Utility
                     {
                         html_tokens[i] = "<ul>";
                     }
+                    restoredLists.Insert(0, html_tokens[i] == "<ul>");
                 }
                 else if (token.StartsWith("</ol"))
                 {
@@ -494,10 +501,12 @@ namespace DORLALIA.Helpers.Utility
                     {                       
                         html_tokens[i] = "</ul>";
                     }
-                    else if (previousToken.Contains("data-list=\"bullet\""))
+                    else if (previousToken.Contains("data-list=\"bullet\"") || (restoredLists.Count > 0 && restoredLists[0]))
                     {                    
                         html_tokens[i] = "</ul>";
                     }
+                    if (restoredLists.Count > 0)
+                        restoredLists.RemoveAt(0);
                 }
             }
 

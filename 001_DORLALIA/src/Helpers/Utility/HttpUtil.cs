@@ -25,7 +25,12 @@ namespace DORLALIA.Helpers.Utility
 
         public static bool WasJsonConversionSuccessful(string json)
         {
-            if (json.Contains("Error"))
+            // Only text that does not read as JSON counts as a failed conversion.
+            try
+            {
+                Newtonsoft.Json.Linq.JToken.Parse(json);
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
             {
                 LastJsonConversionErrorMessage = json;
                 return false;

@@ -12,7 +12,7 @@ namespace DORLALIA.Helpers.Utility
         /// <summary>
         /// The copy is made by a full serialize and deserialize round trip, so only members that
         /// serialize survive. The default settings preserve references so shared objects stay
-        /// shared. Deserializing uses the default settings and ignores jsonSettings.
+        /// shared. Deserializing uses the same settings.
         /// </summary>
         public static T Clone<T>(T source, Formatting formatting = Formatting.Indented, JsonSerializerSettings jsonSettings = null) where T : class, new()
         {
@@ -20,7 +20,7 @@ namespace DORLALIA.Helpers.Utility
                 new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
 
             var savedJson = JsonConvert.SerializeObject(source, formatting, settings);
-            return JsonConvert.DeserializeObject<T>(savedJson);
+            return JsonConvert.DeserializeObject<T>(savedJson, settings);
         }
 
         /// <summary>

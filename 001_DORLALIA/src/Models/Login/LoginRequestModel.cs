@@ -1,7 +1,7 @@
 namespace DORLALIA.Models.Login;
 
 /// <summary>
-/// Sign-in credentials; the constructor trims every field, so a null argument throws.
+/// Sign-in credentials; the constructor trims the user name and client code, so a null one throws.
 /// </summary>
 public class LoginRequestModel
 {
@@ -11,12 +11,12 @@ public class LoginRequestModel
   public string ClientCode { get; set; }
 
   /// <summary>
-  /// Password is trimmed too, so leading or trailing spaces never reach the server.
+  /// Password is kept as typed, since leading or trailing spaces can belong to it.
   /// </summary>
   public LoginRequestModel(string username, string password, string clientCode)
   {
     Username = username.Trim();
-    Password = password.Trim();
+    Password = password;
     ClientCode = clientCode.Trim();
   }
 

@@ -189,9 +189,9 @@ public partial class AutoSearchBar : Border
 			{
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				Helpers.ErrorLog.ErrLog.Log(ex);
 			}
 		}
 	}

@@ -44,14 +44,21 @@ public partial class BadgeScanner : ContentView
 
     public BadgeScanner()
     {
-        GetCameraPermission();
         InitializeComponent();
+        GetCameraPermission();
         CreateAudioManager();
         SizeChanged += OnScannerSizeChanged;
         Enable();
     }
 
-    private async void GetCameraPermission() => HasCameraPermission = await _devicePermissionService.IsPermissionGranted<Microsoft.Maui.ApplicationModel.Permissions.Camera>();
+    /// <summary>
+    /// The camera view is built once the permission answer arrives, since Enable needs it.
+    /// </summary>
+    private async void GetCameraPermission()
+    {
+        HasCameraPermission = await _devicePermissionService.IsPermissionGranted<Microsoft.Maui.ApplicationModel.Permissions.Camera>();
+        Enable();
+    }
 
     private async void CreateAudioManager()
     {
@@ -83,7 +90,10 @@ public partial class BadgeScanner : ContentView
 
     #endregion
 
-    public static TimeSpan ScanNow => DateTime.UtcNow.TimeOfDay;
+    /// <summary>
+    /// Time since year 1, so it keeps growing across midnight.
+    /// </summary>
+    public static TimeSpan ScanNow => TimeSpan.FromTicks(DateTime.UtcNow.Ticks);
 
     public GridLength CenterBarWidth
     {

@@ -58,10 +58,11 @@ namespace DORLALIA.Resources.Controls
             {
                 lock (_lockThis)
                 {
-                    // Removing any handler drops every AddTapped subscriber and detaches the
-                    // gesture, not just the one passed in.
-                    _addTappedHandler = null;
-                    ClearAddTappedGesture();
+                    // Only the handler passed in is removed; the gesture is detached once no
+                    // AddTapped subscriber is left.
+                    _addTappedHandler -= value;
+                    if (_addTappedHandler == null)
+                        ClearAddTappedGesture();
                 }
             }
         }
@@ -80,10 +81,11 @@ namespace DORLALIA.Resources.Controls
             {
                 lock (_lockThis)
                 {
-                    // Removing any handler drops every Tapped subscriber and detaches the gesture
-                    // from the whole header.
-                    _tappedHandler = null;
-                    ClearTappedGesture();
+                    // Only the handler passed in is removed; the gesture is detached from the
+                    // header once no Tapped subscriber is left.
+                    _tappedHandler -= value;
+                    if (_tappedHandler == null)
+                        ClearTappedGesture();
                 }
             }
         }
@@ -92,9 +94,9 @@ namespace DORLALIA.Resources.Controls
         {
             InitializeComponent();
 
-            // The XAML bindings to SectionName, CanAdd and IsExpanded resolve against this control
-            // itself, so a BindingContext set by a parent page does not reach them.
-            BindingContext = this;
+            // The inner XAML bindings to SectionName, CanAdd and IsExpanded resolve against this
+            // control, while the control's own properties keep the parent page's BindingContext.
+            Content.BindingContext = this;
 
             _addTapped.Tapped += OnAddIconTapped;
             _tapped.Tapped += OnTapped;

@@ -73,14 +73,14 @@ public partial class IconButtonWithText : Border
     public static readonly BindableProperty IconHeightProperty =
             BindableProperty.Create("IconHeight", typeof(double), typeof(IconButtonWithText), AppDimensions.IconButtonImageDefaultSize, BindingMode.OneWay, null, OnIconHeightPropertyChanged);
     /// <summary>
-    /// By the time this runs, the new height is already stored. The check therefore compares that
-    /// new height with the current width, and the width is copied only when the two are equal.
+    /// By the time this runs, the new height is already stored. The check therefore compares the
+    /// old height with the current width, and the width is copied only when the two were equal.
     /// </summary>
     private static void OnIconHeightPropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
         if (bindable is IconButtonWithText control && newValue is double newHeight)
         {
-            var isSquared = control.IconHeight == control.IconWidth;
+            var isSquared = oldValue is double oldHeight && oldHeight == control.IconWidth;
             control.IconHeight = newHeight;
             if (isSquared)
             {
@@ -105,13 +105,13 @@ public partial class IconButtonWithText : Border
             BindableProperty.Create("IconWidth", typeof(double), typeof(IconButtonWithText), AppDimensions.IconButtonImageDefaultSize, BindingMode.OneWay, null, OnIconWidthPropertyChanged);
     /// <summary>
     /// This is the mirror of the height callback, with width leading. Here the new width is already
-    /// stored when the check runs.
+    /// stored when the check runs, so the old width is compared.
     /// </summary>
     private static void OnIconWidthPropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
         if (bindable is IconButtonWithText control && newValue is double newWidth)
         {
-            var isSquared = control.IconHeight == control.IconWidth;
+            var isSquared = oldValue is double oldWidth && control.IconHeight == oldWidth;
             control.IconWidth = newWidth;
             if (isSquared)
             {
@@ -204,8 +204,8 @@ public partial class IconButtonWithText : Border
     /// </summary>
     public double ButtonWidth => LayoutWidth + 12;
     public double ButtonHeight => LayoutHeight + 12;
-    public double LayoutWidth => TextWidth + IconWidth;
-    public double LayoutHeight => TextHeight + IconHeight;
+    public double LayoutWidth => IsLeftText || IsRightText ? TextWidth + IconWidth : Math.Max(TextWidth, IconWidth);
+    public double LayoutHeight => IsTopText || IsBottomText ? TextHeight + IconHeight : Math.Max(TextHeight, IconHeight);
     /// <summary>
     /// This is 0 while the caption is hidden, so the layout then reduces to the icon size alone.
     /// </summary>

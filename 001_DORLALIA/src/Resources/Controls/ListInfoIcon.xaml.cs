@@ -23,10 +23,10 @@ public partial class ListInfoIcon : HorizontalStackLayout {
 
 		remove {
 			lock (_lockThis) {
-				// Any single unsubscribe detaches the recognizer, even if other handlers remain
-				// subscribed.
+				// The recognizer is detached once no handler remains subscribed.
 				_tapHandler -= value;
-				RemoveTapGesture();
+				if (_tapHandler == null)
+					RemoveTapGesture();
 			}
 		}
 	}

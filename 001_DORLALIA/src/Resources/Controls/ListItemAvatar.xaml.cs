@@ -27,9 +27,8 @@ public partial class ListItemAvatar : AvatarView {
 		remove {
 			lock (_lockThis) {
 				_tapHandler -= value;
-				// Removing any one handler detaches the recognizer, even while other handlers are
-				// still subscribed.
-				if (GestureRecognizers.Contains(_tapRecognizer)) {
+				// The recognizer is detached once no handler is left subscribed.
+				if (_tapHandler == null && GestureRecognizers.Contains(_tapRecognizer)) {
 					GestureRecognizers.Remove(_tapRecognizer);
 				}
 			}

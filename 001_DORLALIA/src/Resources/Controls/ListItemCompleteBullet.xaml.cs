@@ -13,7 +13,7 @@ public partial class ListItemCompleteBullet : Border {
 		= BindableProperty.Create(
 			nameof(IsComplete),
 			typeof(bool),
-			typeof(ListItemSelectedBullet),
+			typeof(ListItemCompleteBullet),
 			default(bool),
 			defaultBindingMode: BindingMode.TwoWay,
 			propertyChanged: OnIsCompleteChanged);
@@ -62,10 +62,11 @@ public partial class ListItemCompleteBullet : Border {
 		}
 		remove {
 			lock (_lockThis) {
-				// Unsubscribing clears every handler, not just the one passed in, and detaches the
-				// recognizer.
-				_tapHandler = null;
-				RemoveTapGesture();
+				// Only the handler passed in is removed; the recognizer is detached once no
+				// handler is left.
+				_tapHandler -= value;
+				if (_tapHandler == null)
+					RemoveTapGesture();
 			}
 		}
 	}

@@ -33,10 +33,11 @@ public partial class ListItemCompleteCheckbox : Grid
 		{
 			lock (_lockThis)
 			{
-				// Any removal drops every subscriber and detaches the recognizer, not just the
-				// given handler.
-				this._tapHandler = null;
-				RemoveTapGesture();
+				// Only the given handler is removed; the recognizer is detached once no
+				// subscriber is left.
+				this._tapHandler -= value;
+				if (this._tapHandler == null)
+					RemoveTapGesture();
 			}
 		}
 	}

@@ -33,10 +33,11 @@ public partial class ListItemEditIcon : HorizontalStackLayout
 		{
 			lock (_lockThis)
 			{
-				// Unlike the other row controls, this removes only the given handler, yet the
-				// recognizer is still detached even if other handlers remain.
+				// Only the given handler is removed; the recognizer is detached once no
+				// handler remains.
 				this._tapHandler -= value;
-				RemoveTapGesture();
+				if (this._tapHandler == null)
+					RemoveTapGesture();
 			}
 		}
 	}

@@ -38,9 +38,11 @@ public partial class ListItemSelectedBullet : Border
 		{
 			lock (_lockThis)
 			{
-				// Removing any one handler clears every subscriber and detaches the recognizer.
-				this._tapHandler = null;
-				RemoveTapGesture();
+				// Only the handler passed in is removed; the recognizer is detached once no
+				// subscriber is left.
+				this._tapHandler -= value;
+				if (this._tapHandler == null)
+					RemoveTapGesture();
 			}
 		}
 	}

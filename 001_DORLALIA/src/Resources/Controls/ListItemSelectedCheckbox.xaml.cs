@@ -60,8 +60,9 @@ namespace DORLALIA.Resources.Controls
       {
         lock (_lockThis)
         {
-          _tapHandler = null;
-          RemoveTapGesture();
+          _tapHandler -= value;
+          if (_tapHandler == null)
+            RemoveTapGesture();
         }
       }
     } // End event handler

@@ -29,7 +29,8 @@ namespace DORLALIA.Resources.Controls
         lock (_lockThis)
         {
           _tapHandler -= value;
-          RemoveTapGesture();
+          if (_tapHandler == null)
+            RemoveTapGesture();
         }
       }
     } // End event handler

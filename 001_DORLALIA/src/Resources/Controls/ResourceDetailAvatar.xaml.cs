@@ -37,7 +37,7 @@ public partial class ResourceDetailAvatar : AvatarView
             lock (_lockThis)
             {
                 _tapHandler -= value;
-                if (GestureRecognizers.Contains(_tapRecognizer))
+                if (_tapHandler == null && GestureRecognizers.Contains(_tapRecognizer))
                 {
                     GestureRecognizers.Remove(_tapRecognizer);
                 }

@@ -122,8 +122,9 @@ namespace DORLALIA.Services.AutoUpload
 			{
 				ErrLog.Log(ex);
 				LastErrorMessage = ex.Message;
-				// On an exception UploadInProgress stays true and _uploadItemID keeps this item's
-				// ID until StartUpload resets it.
+				// On an exception the upload is no longer in progress, and _uploadItemID keeps this
+				// item's ID until StartUpload resets it.
+				UploadInProgress = false;
 				return false;
 			}
 

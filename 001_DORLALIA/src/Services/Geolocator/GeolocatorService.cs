@@ -19,9 +19,9 @@ namespace DORLALIA.Services.Geolocator
 		public GeolocatorService()
 		{
 			_devicePermissionService = App.Resolve<IDevicePermissionService>();
-			// The permission request is started in the background and not awaited, so the first
-			// location call can run before the user has answered the prompt.
-			_ = Task.Run(async () =>
+			// The permission request is started on the main thread, where the prompt must run, and
+			// not awaited, so the first location call can run before the user has answered it.
+			_ = MainThread.InvokeOnMainThreadAsync(async () =>
 			{
 				//   Permission must be obtained before Geolocation is called. Can ask for permission here anticipating its context
 				//   is use when the device starts.

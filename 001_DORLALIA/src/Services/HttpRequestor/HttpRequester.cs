@@ -112,9 +112,9 @@ namespace DORLALIA.Services.HttpRequestor
 		/// <param name="headerList"></param>
 		private void AddRequestHeaders(List<HttpPostHeader>? headerList = null)
 		{
-			// The bearer value is read from AppSettings on every call, not from _accessToken, so
-			// SetToken and the token passed to a constructor do not change this header.
-			string authToken = "Bearer " + AppSettings.AccessToken;
+			// The bearer value is this requester's token, as the constructor, SetToken or an
+			// expiry left it.
+			string authToken = "Bearer " + _accessToken;
 			_request.Headers.Add("Authorization", authToken);
 			// With the client-code constructor and a null code, the header is added with a null
 			// value.
@@ -224,7 +224,7 @@ namespace DORLALIA.Services.HttpRequestor
                         // just convert to that if there.
                         if (typeof(T) == typeof(ResultObject))
 						{
-							result = await DeserializeResponseAsync<T>(response, content);
+							result = JsonConvert.DeserializeObject<T>(content);
 						}
 						else
 						{
@@ -246,9 +246,9 @@ namespace DORLALIA.Services.HttpRequestor
 				}
 				catch (TaskCanceledException tcex)
 				{
-					// The third timeout ends the loop, as does a cancellation that came from a
-					// requested token; other timeouts go round again and build a fresh request.
-					if (attempts == 3 || tcex.CancellationToken.IsCancellationRequested)
+					// The third timeout ends the loop, as does a cancellation that was no
+					// timeout; other timeouts go round again and build a fresh request.
+					if (attempts == 3 || tcex.InnerException is not TimeoutException)
 					{
 						finished = true;
 					}
@@ -589,18 +589,14 @@ namespace DORLALIA.Services.HttpRequestor
 							string resultStringData = await Task.Run(()=>result.Data.ToString());
 							if (typeof(T) == typeof(string))
 							{
-                                // For a string target, brackets are stripped so an array of one
-                                // string becomes that string; for example, ["abc"] becomes "abc".
-                                // Brackets inside the text are removed as well.
-                                resultStringData = resultStringData.Replace("[", "");
-                                resultStringData = resultStringData.Replace("]", "");
-								if(resultStringData == "")
-								{
-									// An empty array leaves an empty text, which is turned into a
-									// JSON empty string literal so the result is an empty string
-									// rather than null.
-									resultStringData = "\"\"";
-								}
+                                // For a string target an array of one string becomes that
+                                // string; for example, ["abc"] and "abc" both become "abc", and
+                                // the value is kept as JSON text. An empty array gives an empty
+                                // string rather than null.
+                                Newtonsoft.Json.Linq.JToken data = Newtonsoft.Json.Linq.JToken.FromObject(result.Data);
+                                if (data is Newtonsoft.Json.Linq.JArray array && array.Count <= 1)
+                                    data = array.Count == 1 ? array[0] : "";
+                                resultStringData = data.ToString(Formatting.None);
                             }
 
                             responseData = await Task.Run(()=>JsonConvert.DeserializeObject<T>(resultStringData));

@@ -237,7 +237,7 @@ namespace DORLALIA.Services.Login
                 var keyValues = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>()
                 {
                     new System.Collections.Generic.KeyValuePair<string, string>(AppConstants.Username, loginModel.Username.Trim()),
-                    new System.Collections.Generic.KeyValuePair<string, string>(AppConstants.Password, loginModel.Password.Trim()),
+                    new System.Collections.Generic.KeyValuePair<string, string>(AppConstants.Password, loginModel.Password),
                     new System.Collections.Generic.KeyValuePair<string, string>(AppConstants.GrantType, AppConstants.Password)
                 };
                 if (isSso)

@@ -80,10 +80,10 @@ namespace DORLALIA.Services.Person
             var url = ServiceEndpointUrls.PersonnelSearch.SetParam("searchString", searchTerm).GetURL();
             try
             {
-                var result = await requester.GetAsync<PersonModel>(url);
-                // Any non-null result counts as a match, so a network error and "not found" both
-                // come back as false.
-                success = result != null ? true : false;
+                var result = await requester.GetAsync<List<PersonSearchModel>>(url);
+                // Any person in the list counts as a match, so a network error and "not found"
+                // both come back as false.
+                success = result != null && result.Any() ? true : false;
             }
             catch (Exception ex)
             {

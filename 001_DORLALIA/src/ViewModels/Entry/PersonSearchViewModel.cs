@@ -112,10 +112,12 @@ namespace DORLALIA.ViewModels.Entry
             // The bound collection is emptied before validation, so a rejected query also leaves
             // no stale results on screen.
             People.Clear();
+            OnPropertyChanged(nameof(HasPeople));
+            OnPropertyChanged(nameof(NoPeople));
 
-            // Queries that are null, blank or under three characters never reach the server and
+            // Queries that are null, blank or under three characters once trimmed never reach the server and
             // show the minimum-length message instead.
-            if (string.IsNullOrWhiteSpace(UsersSearchBarText) || UsersSearchBarText.Length < 3)
+            if (string.IsNullOrWhiteSpace(UsersSearchBarText) || UsersSearchBarText.Trim().Length < 3)
             {
                 NoResultsText = AppStrings.Error_MinChars;
                 return;

@@ -236,7 +236,7 @@ namespace DORLALIA.ViewModels.Scanner
 
         public void ToggleTorch()
         {
-            CurrentScanMode = CurrentScanMode == ScanMode.Location ? ScanMode.Person : ScanMode.Location;
+            TorchIsOn = !TorchIsOn;
         }
 
         public void ToggleCurrentScanMode()

@@ -277,6 +277,8 @@ namespace DORLALIA.Views.Base
                     }
                     else
                     {
+                        _viewModel.ApplyDataChanges();
+                        _dataWasSaved = true;
                         OpenSideMenu();
                     }
                 }
@@ -302,8 +304,8 @@ namespace DORLALIA.Views.Base
                 else
                 {
                     string response = await _viewModel.SaveData();
-                    // The wait popup is hidden here only on failure. On success CloseMe runs with
-                    // _dataWasSaved already true, so it skips the hide.
+                    // The wait popup is hidden here on both paths. On success CloseMe runs with
+                    // _dataWasSaved already true, so it skips its own hide.
                     if (response != AppConstants.OK)
                     {
                         await HidePleaseWait("BaseDetailPage SaveAndClose Data Saved");
@@ -311,6 +313,7 @@ namespace DORLALIA.Views.Base
                     }
                     else
                     {
+                        await HidePleaseWait("BaseDetailPage SaveAndClose Data Saved");
                         // Set _dataWasSaved before CloseMe so that it sends EditItem rather than
                         // an empty notification. Listeners then get SavedItem from here and
                         // EditItem from CloseMe.

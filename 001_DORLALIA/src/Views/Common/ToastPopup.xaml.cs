@@ -29,6 +29,7 @@ public partial class ToastPopup : ELLETECPopupPage
             OnPropertyChanged("MessageTextColor");
             OnPropertyChanged("FrameBorderColor");
             OnPropertyChanged("FrameBorderWidth");
+            OnPropertyChanged("FrameBackgroundColor");
         }
     }
 

@@ -54,9 +54,9 @@ namespace DORLALIA.Views.Common
                     nestLevel = 0;
                 }
 
-                // The popup is removed once the count drops to 1 or less, not 0. Two nested shows
-                // then one hide leaves the count at 1 and the popup is removed.
-                if ((_pleaseWaitPopup != null) && (nestLevel <= 1))
+                // The popup is removed once the count drops to 0. Two nested shows then one hide
+                // leave the count at 1 and the popup stays up for the outer operation.
+                if ((_pleaseWaitPopup != null) && (nestLevel == 0))
                 {
                     await MopupService.Instance.RemovePageAsync(_pleaseWaitPopup, false);
                     _pleaseWaitPopup = null;

@@ -48,10 +48,12 @@ namespace DORLALIA.Views.Entry
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            InitializeScanner();
         }
 
         protected override void OnDisappearing()
         {
+            ReleaseScanner();
             base.OnDisappearing();
         }
         private bool _somethingScanned { get; set; } = false;
@@ -142,6 +144,7 @@ namespace DORLALIA.Views.Entry
         public void ReleaseScanner()
         {
             this._scannerEnabled = false;
+            this._reinitTokenSource?.Cancel();
             if (this._scanner != null)
             {
                 MainThread.BeginInvokeOnMainThread(() =>

@@ -62,10 +62,9 @@ namespace DORLALIA.Views.Entry
 
         public void InitializeScanner()
         {
-            // The torch state is read before release, because release turns the torch off and
-            // clears the reference.
-            bool wasOn = false;
-            if (_scanner != null) wasOn = _scanner.TorchIsOn;
+            // The torch state is read from the view model, because release turns the torch off
+            // and clears the reference.
+            bool wasOn = _viewModel.TorchIsOn;
 
             ReleaseScanner();
             _somethingScanned = false;
@@ -135,6 +134,7 @@ namespace DORLALIA.Views.Entry
         public void ReleaseScanner()
         {
             _scannerEnabled = false;
+            _reinitTokenSource?.Cancel();
 
             if (_scanner != null)
             {

@@ -2,8 +2,8 @@ using DORLALIA.Helpers.Styles;
 using DORLALIA.ViewModels;
 using DORLALIA.ViewModels.Login;
 using DORLALIA.Views.Base;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace DORLALIA.Views.Login
 {

@@ -25,9 +25,10 @@ namespace DORLALIA.Views.Upload {
             // disabled image.
             IsConnected = networkAccess == NetworkAccess.Internet;
 
-            // The handler stays attached for the row's lifetime, so each row keeps following
-            // network changes after it is created.
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+            // The handler is attached while the row is loaded, so each row follows network
+            // changes while it is shown and a discarded row is not kept alive by the static event.
+            Loaded += (s, e) => Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+            Unloaded += (s, e) => Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
         }
 
         public ImageSource UploadImageSource {

@@ -39,8 +39,8 @@ public class LogEntryTable : BaseDBTable<LogEntry>
     }
 
     /// <summary>
-    /// Example: 80 Warning rows with rowsToKeep 50 removes 30 rows. The inner SELECT has no ORDER
-    /// BY, so which 30 are removed follows SQLite's scan order.
+    /// Example: 80 Warning rows with rowsToKeep 50 removes 30 rows. The inner SELECT orders by time
+    /// and ID, so the 30 oldest are removed.
     /// </summary>
     public void Truncate(DBSysLogLevel logLevel, long rowsToKeep = 50)
     {
@@ -53,7 +53,7 @@ public class LogEntryTable : BaseDBTable<LogEntry>
             try
             {
                 object[] psArgs = [(int)logLevel, rowsToRemove];
-                string sql = "DELETE FROM " + _tableName + " WHERE ID IN (SELECT ID FROM " + _tableName + " WHERE LogLevelID = ? LIMIT ?)";
+                string sql = "DELETE FROM " + _tableName + " WHERE ID IN (SELECT ID FROM " + _tableName + " WHERE LogLevelID = ? ORDER BY LogDateTimeSeconds, ID LIMIT ?)";
                 _db.Execute(sql, psArgs);
             }
             catch (Exception ex)

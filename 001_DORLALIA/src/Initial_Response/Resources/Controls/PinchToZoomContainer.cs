@@ -36,6 +36,8 @@ public class PinchToZoomContainer : ContentView
         this.GestureRecognizers.Add(_panGesture);
 
         this.Loaded += OnPinchToZoomContainerLoaded;
+        // Each Loaded subscribes once, so Unloaded takes the handler off again.
+        this.Unloaded += (s, e) => Content.PropertyChanged -= OnPropertyChanged;
     }
 
     private void OnPinchToZoomContainerLoaded(object sender, EventArgs e)

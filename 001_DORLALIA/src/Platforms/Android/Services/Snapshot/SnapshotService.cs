@@ -61,7 +61,7 @@ public class SnapshotService : ISnapshotService
 
         await Task.Delay(1);
 
-        var nativeView = new global::Android.Views.View(activity.ApplicationContext);
+        var nativeView = (global::Android.Views.View)aview.Handler!.PlatformView!;
 
         // Size is Width and Height truncated, e.g. 320.7 x 480.2 gives 320 x 480. The view must
         // already be laid out, since CreateBitmap rejects sizes of zero or below.

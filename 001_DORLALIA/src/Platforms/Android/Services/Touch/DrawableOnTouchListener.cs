@@ -11,8 +11,9 @@ namespace DORLALIA.Platforms.Android.Services.Touch
             if (v is EditText editText && e.Action == MotionEventActions.Up)
             {
                 // Index 2 of the compound drawables is the right-hand drawable. A release within
-                // its width of the right edge counts as a tap on it.
-                if (e.RawX >= (editText.Right - editText.GetCompoundDrawables()[2].Bounds.Width()))
+                // its width of the view's right edge, in the view's own coordinates, counts as a
+                // tap on it.
+                if (editText.GetCompoundDrawables()[2] is { } drawable && e.GetX() >= (editText.Width - drawable.Bounds.Width()))
                 {
                     // Toggle visibility
                     if (editText.TransformationMethod == null)
