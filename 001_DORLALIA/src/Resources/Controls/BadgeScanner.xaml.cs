@@ -48,7 +48,6 @@ public partial class BadgeScanner : ContentView
         GetCameraPermission();
         CreateAudioManager();
         SizeChanged += OnScannerSizeChanged;
-        Enable();
     }
 
     /// <summary>
