@@ -9,10 +9,7 @@ public class OpenIDConfigurationModel
   public string Issuer { get; set; }
   public string AuthorizationEndpoint { get; set; }
   public string TokenEndpoint { get; set; }
-  /// <summary>
-  /// The property name is spelled as it stands; renaming it changes which key it binds to.
-  /// </summary>
-  public string Revocationndpoint { get; set; }
+  public string RevocationEndpoint { get; set; }
   public string UserInfoEndpoint { get; set; }
   public string IntrospectionEndpoint { get; set; }
   public string JwksUrl { get; set; }

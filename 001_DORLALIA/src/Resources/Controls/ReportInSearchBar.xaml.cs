@@ -16,7 +16,7 @@ public partial class ReportInSearchBar : Border
     /// Stored as a string and converted when bound to the inner SearchBar's FontSize. The default
     /// is "22".
     /// </summary>
-    public static readonly BindableProperty _fontsize =
+    public static readonly BindableProperty FontSizeProperty =
         BindableProperty.Create(nameof(FontSize), typeof(string), typeof(ReportInSearchBar), "22", BindingMode.TwoWay);
 
     public delegate void AutoSearchHandler(object sender, EventArgs args);
@@ -33,8 +33,8 @@ public partial class ReportInSearchBar : Border
 
     public string FontSize
     {
-        get => (string)GetValue(_fontsize);
-        set => SetValue(_fontsize, value);
+        get => (string)GetValue(FontSizeProperty);
+        set => SetValue(FontSizeProperty, value);
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace DORLALIA.Services.DevicePermissions
 			return status;
 		}
 
-		public async Task<PermissionStatus> CheckAndRequestLocationPermission<TPermission>() where TPermission : BasePermission, new()
+		public async Task<PermissionStatus> CheckAndRequestPermission<TPermission>() where TPermission : BasePermission, new()
 		{
 			PermissionStatus status = await Permissions.CheckStatusAsync<TPermission>();
 

@@ -9,8 +9,5 @@ public interface IDevicePermissionService
     /// </summary>
     Task<bool> IsPermissionGranted<TPermission>() where TPermission : Permissions.BasePermission, new();
     Task<PermissionStatus> GetPermissionStatus<TPermission>() where TPermission : Permissions.BasePermission, new();
-    /// <summary>
-    /// Despite its name, the permission type is chosen by the caller.
-    /// </summary>
-    Task<PermissionStatus> CheckAndRequestLocationPermission<TPermission>() where TPermission : Permissions.BasePermission, new();
+    Task<PermissionStatus> CheckAndRequestPermission<TPermission>() where TPermission : Permissions.BasePermission, new();
 }

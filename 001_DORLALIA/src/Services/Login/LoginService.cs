@@ -29,7 +29,7 @@ namespace DORLALIA.Services.Login
         {
             // The person service is resolved once per LoginService instance and reused by
             // PerformAutoLoginAsync.
-            _personnelService = (IPersonService)App.Resolve<IPersonService>();
+            _personnelService = App.Resolve<IPersonService>();
         }
         #endregion
 
@@ -121,7 +121,7 @@ namespace DORLALIA.Services.Login
                 config.Issuer = GetOpenIDConfigValue<string>(jsonData, "issuer");
                 config.AuthorizationEndpoint = GetOpenIDConfigValue<string>(jsonData, "authorization_endpoint");
                 config.TokenEndpoint = GetOpenIDConfigValue<string>(jsonData, "token_endpoint");
-                config.Revocationndpoint = GetOpenIDConfigValue<string>(jsonData, "revocation_endpoint");
+                config.RevocationEndpoint = GetOpenIDConfigValue<string>(jsonData, "revocation_endpoint");
                 config.UserInfoEndpoint = GetOpenIDConfigValue<string>(jsonData, "userinfo_endpoint");
                 config.IntrospectionEndpoint = GetOpenIDConfigValue<string>(jsonData, "introspection_endpoint");
                 config.JwksUrl = GetOpenIDConfigValue<string>(jsonData, "jwks_uri");

@@ -11,10 +11,7 @@ namespace DORLALIA.Services.Person
 
         Task<string> GetUsernameFromPersonIDAsync(Guid personID);
 
-        /// <summary>
-        /// The parameter is named locationID, though this checks for a person.
-        /// </summary>
-        Task<bool> DoesPersonExist(string locationID);
+        Task<bool> DoesPersonExist(string searchTerm);
 
         Task<IEnumerable<PersonSearchModel>> SearchPersonnel(string searchValue);
     }

@@ -49,8 +49,8 @@ namespace DORLALIA.ViewModels.Upload
         private string _statusText = string.Empty;
         public string StatusText { get => _statusText; set { SetValue(ref _statusText, value); OnPropertyChanged("StatusOpacity"); } }
 
-        private string _scanButtonText = string.Empty;
-        public string StartButtonText { get => _scanButtonText; set { SetValue(ref _scanButtonText, value); } }
+        private string _startButtonText = string.Empty;
+        public string StartButtonText { get => _startButtonText; set { SetValue(ref _startButtonText, value); } }
 
         private int _numberDeleted = 0;
         public int NumberDeleted { get => _numberDeleted; set => SetValue(ref _numberDeleted, value); }
