@@ -66,7 +66,7 @@ namespace DORLALIA.Services
             // The headers read the fields at send time, so a change made through Init, the setters
             // or the messenger applies to the next request.
             request.Headers.Add("Authorization", "Bearer " + _accessToken);
-            request.Headers.Add("clientCode", _clientCode);
+            request.Headers.Add(Helpers.Constants.AppConstants.ClientCodeHeader, _clientCode);
             request.Headers.Add(Helpers.Constants.AppConstants.ClientInterfaceHeader, Helpers.Constants.AppConstants.ClientInterfaceHeaderValue);
             // Null data sends no body; anything else is sent as UTF-8 JSON.
             if(data != null)

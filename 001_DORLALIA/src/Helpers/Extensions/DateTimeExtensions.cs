@@ -411,16 +411,13 @@ namespace DORLALIA.Helpers.Extensions
         /// </summary>
         public static DateTime ToDateTime(this long unixTimeStamp)
         {
-            DateTime result = _unixEpoch;
-            result = result.AddSeconds(unixTimeStamp).ToLocalTime();
-            return result;
+            return _unixEpoch.AddSeconds(unixTimeStamp).ToLocalTime();
         }
 
         public static long ToUnixTimeSeconds(this DateTime dateTime)
         {
             // Rounds to the nearest whole second via Convert.ToInt64, so 1.5 seconds gives 2.
-            long unixTimeStampInSeconds = Convert.ToInt64((dateTime.ToUniversalTime() - _unixEpoch).TotalSeconds);
-            return unixTimeStampInSeconds;
+            return Convert.ToInt64((dateTime.ToUniversalTime() - _unixEpoch).TotalSeconds);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace DORLALIA.Services.Locations
             {
                 var result = await requester.GetAsync<LocationModel>(url);
                 // As with person lookups, a network error and an unknown ID both return false.
-                success = result != null ? true : false;
+                success = result != null;
             }
             catch (System.Exception ex)
             {

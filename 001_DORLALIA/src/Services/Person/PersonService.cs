@@ -83,7 +83,7 @@ namespace DORLALIA.Services.Person
                 var result = await requester.GetAsync<List<PersonSearchModel>>(url);
                 // Any person in the list counts as a match, so a network error and "not found"
                 // both come back as false.
-                success = result != null && result.Any() ? true : false;
+                success = result != null && result.Any();
             }
             catch (Exception ex)
             {

@@ -100,8 +100,7 @@ namespace DORLALIA.ViewModels.Entry
         /// </summary>
         public bool HasDataChanged()
         {
-            bool changed = new[] { FName, LName, MobilePhone, Email, Organization, Supervisor }.Any(v => !string.IsNullOrEmpty(v));
-            return changed;
+            return new[] { FName, LName, MobilePhone, Email, Organization, Supervisor }.Any(v => !string.IsNullOrEmpty(v));
         }
 
 
