@@ -28,9 +28,8 @@ namespace DORLALIA.Views.Base
         /// </summary>
         public async Task<bool> DisplayMessagePopup(string title, string message, string okCaption)
         {
-            bool result = true;
             await App.DisplayAlert(title, message, okCaption);
-            return result;
+            return true;
         }
 
         /// <summary>

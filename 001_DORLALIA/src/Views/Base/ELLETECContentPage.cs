@@ -207,7 +207,7 @@ namespace DORLALIA.Views.Base
         /// </summary>
         protected virtual View CreateTitleView()
         {
-            var view = new ELLETECLabel();
+            ELLETECLabel view;
             if (App.IsAndroidDevice)
             {
                 view = new ELLETECLabel
@@ -216,7 +216,7 @@ namespace DORLALIA.Views.Base
                     VerticalTextAlignment = TextAlignment.Center,
                     Margin = new Thickness(0D, 0D, 0D, 0D),
                     TextColor = AppColors.NavBarText,
-                    FontSize = 16F,
+                    FontSize = AppDimensions.NavBarFontSize,
                     BindingContext = this
                 };
             }
@@ -228,7 +228,7 @@ namespace DORLALIA.Views.Base
                     VerticalTextAlignment = TextAlignment.Center,
                     Margin = new Thickness(0D, 0D, 0D, 0D),
                     TextColor = AppColors.NavBarText,
-                    FontSize = 16F,
+                    FontSize = AppDimensions.NavBarFontSize,
                     WidthRequest = App.IsTabletDevice ? 800 : 300,
                     BindingContext = this
                 };

@@ -301,7 +301,7 @@ namespace DORLALIA.Views.Entry
             }
         }
 
-        private async void FinshedScanning_Clicked(object sender, EventArgs e)
+        private async void FinishedScanning_Clicked(object sender, EventArgs e)
         {
             await this.Navigation.PopAsync(false);
         }

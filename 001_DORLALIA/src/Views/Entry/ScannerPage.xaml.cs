@@ -316,7 +316,7 @@ namespace DORLALIA.Views.Entry
                 _viewModel.TorchIsOn = _scanner.TorchIsOn;
             }
         }
-        async void FinshedScanning_Clicked(object sender, EventArgs e)
+        async void FinishedScanning_Clicked(object sender, EventArgs e)
         {
             await Navigation.PopAsync(false);
         }

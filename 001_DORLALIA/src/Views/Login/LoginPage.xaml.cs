@@ -323,14 +323,14 @@ namespace DORLALIA.Views.Login
 
         private async void ShowPasswordPopup()
         {
-            PasswordEntryPopup apopup = new PasswordEntryPopup();
-            // The handler captures apopup, so it has to be registered before the popup is shown,
+            PasswordEntryPopup passwordPopup = new PasswordEntryPopup();
+            // The handler captures passwordPopup, so it has to be registered before the popup is shown,
             // or a quick answer could arrive with no listener.
             _messenger.Register<LoginPasswordNotification>(this, async (r, n) =>
             {
                 // Other password popups may also send this message, so only the one created in
                 // this call is acted on; popups that do not match leave the handler registered.
-                if (n.Sender == (object)apopup)
+                if (n.Sender == passwordPopup)
                 {
                     _messenger.Unregister<LoginPasswordNotification>(this);
                     if (n.SomethingEntered)
@@ -348,7 +348,7 @@ namespace DORLALIA.Views.Login
                     }
                 }
             });
-            await ShowPopup(apopup, true);
+            await ShowPopup(passwordPopup, true);
         }
 
         private async void ShowSharedPopup()

@@ -23,7 +23,7 @@ public partial class PersonSearchListView : BaseContentPage
     protected async override void OnAppearing()
     {
         base.OnAppearing();
-        await ShowPleaseWait("MaiuContactListPage");
+        await ShowPleaseWait("PersonSearchListView");
         await LoadItemList();
     }
 
@@ -36,12 +36,12 @@ public partial class PersonSearchListView : BaseContentPage
         await _viewModel.SearchPeople();
         // Force-hides the wait notice regardless of which task key showed it, since callers use
         // different keys.
-        await Common.WaitNotificationManager.ForceHidePleaseWait("MauiContactListPage LoadItemList");
+        await Common.WaitNotificationManager.ForceHidePleaseWait("PersonSearchListView LoadItemList");
         _viewModel.IsListRefreshing = false;
     }
     protected virtual async void OnAutoSearch(object sender, EventArgs args)
     {
-        await ShowPleaseWait("MaiuContactListPage OnAutoSearch");
+        await ShowPleaseWait("PersonSearchListView OnAutoSearch");
         await LoadItemList();
     }
 
@@ -55,7 +55,7 @@ public partial class PersonSearchListView : BaseContentPage
     protected virtual async void OnLoadMoreItem(object sender, EventArgs e)
     {
         // Load More Contacts
-        await ShowPleaseWait("MaiuContactListPage OnLoadMoreItems");
+        await ShowPleaseWait("PersonSearchListView OnLoadMoreItems");
         // Passes false for resetList, but LoadItemList ignores the flag and runs the same search
         // as a refresh.
         await LoadItemList(false);
@@ -69,19 +69,19 @@ public partial class PersonSearchListView : BaseContentPage
         _loading = true;
         if (e.SelectedItem is Models.Person.PersonSearchModel)
         {
-            Models.Person.PersonSearchModel? CurObj = e.SelectedItem as Models.Person.PersonSearchModel;
-            if (CurObj != null)
+            Models.Person.PersonSearchModel? person = e.SelectedItem as Models.Person.PersonSearchModel;
+            if (person != null)
             {
                 // Check-in only proceeds when the user answers Yes.
-                if (await App.DisplayMessagePopup(AppStrings.Title_CheckIn, AppStrings.Message_RequestCheckIn + " " + CurObj.FullName + "?", AppStrings.Button_Yes, AppStrings.Button_No))
+                if (await App.DisplayMessagePopup(AppStrings.Title_CheckIn, AppStrings.Message_RequestCheckIn + " " + person.FullName + "?", AppStrings.Button_Yes, AppStrings.Button_No))
                 {
                     // check in the person
-                    bool status = _viewModel.CheckIn(CurObj);
+                    bool status = _viewModel.CheckIn(person);
                     if (status)
                     {
-                        ShowToast(CurObj.FullName + " " + AppStrings.Message_CheckInSuccessful);
+                        ShowToast(person.FullName + " " + AppStrings.Message_CheckInSuccessful);
                     }
-                    else ShowToast(CurObj.FullName + " " + AppStrings.Message_CheckInFailed);
+                    else ShowToast(person.FullName + " " + AppStrings.Message_CheckInFailed);
                 }
             }
         }
