@@ -147,9 +147,6 @@ public class LocalDBBase
     {
         LastErrorMessage = "DBOK";
 
-        // Get TableAttribute
-        var tbl = DORLALIA.Helpers.Extensions.AttributeExtensions.GetAttributeValue<string, TableAttribute>(item);
-
         lock (_locker)
         {
             // With ID 0 on a new entity the update matches nothing, so the AutoIncrement insert

@@ -22,9 +22,9 @@ public class ListDateHeaderKeyConverter : IValueConverter
                 {
                     // Keys that fail to parse stay empty, so the header is blank instead of
                     // throwing.
-                    if (DateTime.TryParse(value as string, out DateTime _result))
+                    if (DateTime.TryParse(value as string, out DateTime result))
                     {
-                        response = _result.ToString(UIFormats.DateFormatLongDay);
+                        response = result.ToString(UIFormats.DateFormatLongDay);
                     }
                 }
             }

@@ -18,6 +18,6 @@ public interface IDeviceFunctions
     /// <summary>
     /// The argument scales vibration length and defaults to 2.
     /// </summary>
-    void DeviceVibrate(int vibrateTimeMultiplayer = 2);
+    void DeviceVibrate(int vibrateTimeMultiplier = 2);
     void DeviceCloseApp();
 }

@@ -11,7 +11,7 @@ namespace DORLALIA.Helpers.Extensions
         /// </summary>
         public static TValue? GetAttributeValue<TValue, TAttribute>(this object input) where TAttribute : Attribute
         {
-            TValue? output_Value = default;
+            TValue? outputValue = default;
             try
             {
                 var attributes = input.GetType().GetTypeInfo().CustomAttributes;
@@ -22,13 +22,13 @@ namespace DORLALIA.Helpers.Extensions
                         // Only an exact type match counts; subclasses of TAttribute are not
                         // matched.
                         if (attributeData.AttributeType == typeof(TAttribute))
-                            output_Value = (TValue)(dynamic)attributeData.ConstructorArguments[0].Value;
+                            outputValue = (TValue)(dynamic)attributeData.ConstructorArguments[0].Value;
                     }
                 }
             }
             catch (Exception)
             { }
-            return output_Value;
+            return outputValue;
         }
     }
 }

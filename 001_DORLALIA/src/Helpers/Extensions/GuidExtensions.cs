@@ -48,19 +48,17 @@ namespace DORLALIA.Helpers.Extensions
         public static bool IsNullOrEmpty(this Guid? g)
         {
             // Null and Guid.Empty are both treated as "no value".
-            return (g == null || g == Guid.Empty) ? true : false;
+            return g == null || g == Guid.Empty;
         }
         public static Guid? NullIfEmpty(this Guid g)
         {
             // Turns Guid.Empty into null so it can be stored as a missing identifier.
-            Guid? r = (g == Guid.Empty) ? (Guid?)null : g;
-            return r;
+            return (g == Guid.Empty) ? null : g;
         }
 
         public static Guid? NullIfEmpty(this Guid? g)
         {
-            Guid? r = (g == Guid.Empty) ? (Guid?)null : g;
-            return r;
+            return (g == Guid.Empty) ? null : g;
         }
     }
 

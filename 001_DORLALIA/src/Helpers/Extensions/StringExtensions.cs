@@ -18,14 +18,14 @@ namespace DORLALIA.Helpers.Extensions
         /// <summary>
         /// returns a string or null if there is no string available
         /// </summary>
-        /// <param name="aval"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        public static string NullIfEmpty(this string aval) => string.IsNullOrEmpty(aval?.Trim()) ? null : aval.Trim();
+        public static string NullIfEmpty(this string value) => string.IsNullOrEmpty(value?.Trim()) ? null : value.Trim();
 
         /// <summary>
         /// Null becomes empty text; anything else is trimmed.
         /// </summary>
-        public static string EmptyIfNull(this string aval) => aval is null ? string.Empty : aval.Trim();
+        public static string EmptyIfNull(this string value) => value is null ? string.Empty : value.Trim();
         /// <summary>
         /// Null or malformed text becomes Guid.Empty, so failure and a real empty GUID look the
         /// same.
