@@ -50,14 +50,14 @@ public partial class IconButton : Border
         BindableProperty.Create(nameof(IconWidth), typeof(double), typeof(IconButton), AppDimensions.IconButtonImageDefaultSize, BindingMode.TwoWay, propertyChanged: OnIconWidthPropertyChanged);
     private static void OnIconWidthPropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
-        if (bindable is IconButton iconButton && newValue is double iconHeight)
+        if (bindable is IconButton iconButton && newValue is double iconWidth)
         {
             // Mirrors the height handler. Setting the height here calls back into that handler,
             // which finds the sizes already equal and stops.
             var sameSize = oldValue is double oldWidth && iconButton.IconHeight == oldWidth; 
-            iconButton.IconWidth = iconHeight;
+            iconButton.IconWidth = iconWidth;
             if (sameSize)
-                iconButton.IconHeight = iconHeight;
+                iconButton.IconHeight = iconWidth;
         }
     }
 

@@ -19,12 +19,12 @@ public partial class ListItemCompleteBullet : Border {
 			propertyChanged: OnIsCompleteChanged);
 
 	private static void OnIsCompleteChanged(BindableObject bindable, object oldValue, object newValue) {
-		if (bindable is ListItemCompleteBullet lisb &&
+		if (bindable is ListItemCompleteBullet bullet &&
 			newValue is bool value) {
 			// Writing back through the property setter raises change notifications for
 			// IsCompleteColor and BulletImage. Bindings then refresh the border stroke and image
 			// even when the value came in through a binding.
-			lisb.IsComplete = value;
+			bullet.IsComplete = value;
 		}
 	}
 	public bool IsComplete {
