@@ -40,9 +40,7 @@ public class DateTimeUtils
   {
     try
     {
-      string date = string.Empty;
-      date = value.AsTimeAgo();
-      return date;
+      return value.AsTimeAgo();
     }
     catch
     {

@@ -171,11 +171,11 @@ namespace DORLALIA.Helpers.Utility
         /// </summary>
         public static string StripLinefeeds(string html)
         {
-            string linefeed = "\\";
+            string backslash = "\\";
             string workingHTML = "";
 
-            workingHTML = html.Replace(linefeed + 'r', "");
-            workingHTML = workingHTML.Replace(linefeed + 'n', "");
+            workingHTML = html.Replace(backslash + 'r', "");
+            workingHTML = workingHTML.Replace(backslash + 'n', "");
             workingHTML = workingHTML.Replace("\r", "");
             workingHTML = workingHTML.Replace("\n", "");
 
@@ -188,11 +188,11 @@ namespace DORLALIA.Helpers.Utility
         /// </summary>
         public static string EncodeLinefeeds(string html)
         {
-            string linefeed = "\\";
+            string backslash = "\\";
             string workingHTML = "";
 
-            workingHTML = html.Replace(linefeed + 'r', "");
-            workingHTML = workingHTML.Replace(linefeed + 'n', "<br/>");
+            workingHTML = html.Replace(backslash + 'r', "");
+            workingHTML = workingHTML.Replace(backslash + 'n', "<br/>");
             workingHTML = workingHTML.Replace("\r", "");
             workingHTML = workingHTML.Replace("\n", "<br/>");
 
@@ -290,11 +290,11 @@ namespace DORLALIA.Helpers.Utility
         /// expects. Tables get the editor's class and a pixel width, rows and cells get data-row
         /// and data-cell ids, and lists get data-list attributes.
         /// </summary>
-        public static string PrepairHTML(string html, string tableWidth = "600")
+        public static string PrepareHTML(string html, string tableWidth = "600")
         {
-            string linefeed = "\\";
-            string n = linefeed + "n";
-            string r = linefeed + "r";
+            string backslash = "\\";
+            string n = backslash + "n";
+            string r = backslash + "r";
             string workingHTML = "";
             int table = 0;
             int tableRow = 0;
@@ -306,11 +306,11 @@ namespace DORLALIA.Helpers.Utility
             bool inTable = false;
             List<HTMLListType> currentLists = new List<HTMLListType>();
 
-            List<string> html_tokens = TokenizeHTML(html);
+            List<string> htmlTokens = TokenizeHTML(html);
 
-            for (int i = 0; i < html_tokens.Count; i++)
+            for (int i = 0; i < htmlTokens.Count; i++)
             {
-                string token = html_tokens[i];
+                string token = htmlTokens[i];
                 if (token.StartsWith("<table"))
                 {
                     table++;
@@ -319,7 +319,7 @@ namespace DORLALIA.Helpers.Utility
                     {
                         // Any table without the editor class has its whole opening tag replaced,
                         // so all of its other attributes are dropped.
-                        html_tokens[i] = "<table class=\"quill-better-table\" style=\"width: " + tableWidth + "px;\">";
+                        htmlTokens[i] = "<table class=\"quill-better-table\" style=\"width: " + tableWidth + "px;\">";
                     }
                 }
                 else if (token.StartsWith("<tr"))
@@ -331,7 +331,7 @@ namespace DORLALIA.Helpers.Utility
                         // and table 11 row 2 ("row-11-2") differ.
                         row = $"row-{table}-{tableRow}";
                         listExtraAttributes = " data-row=\"" + row + "\">";
-                        html_tokens[i] = token.Replace(">", listExtraAttributes);
+                        htmlTokens[i] = token.Replace(">", listExtraAttributes);
                     }
                 }
                 else if (token.StartsWith("<td"))
@@ -352,14 +352,14 @@ namespace DORLALIA.Helpers.Utility
                         // left as they are.
                         listExtraAttributes = $"<p class=\"qlbt-cell-line\" data-row=\"{row}\" data-cell=\"{cell}\">";
                         token += listExtraAttributes;
-                        html_tokens[i] = token;
+                        htmlTokens[i] = token;
                     }
                 }
                 else if (token.StartsWith("</td"))
                 {
                     if (containsCell)
                     {
-                        html_tokens[i] = "</p>" + token;
+                        htmlTokens[i] = "</p>" + token;
                         containsCell = false;
                     }
                 }
@@ -378,23 +378,23 @@ namespace DORLALIA.Helpers.Utility
                     // This check is reached for any tag starting with "<h", including "<hr".
                     if (inTable)
                     {
-                        html_tokens[i] = "<b>";
+                        htmlTokens[i] = "<b>";
                     }
                 }
                 else if (token.StartsWith("</h"))
                 {
                     if (inTable)
                     {
-                        html_tokens[i] = "</b>";
+                        htmlTokens[i] = "</b>";
                     }
                 }
                 else if (token.StartsWith("<div"))
                 {
-                    html_tokens[i] = "";
+                    htmlTokens[i] = "";
                 }
                 else if (token.StartsWith("</div"))
                 {
-                    html_tokens[i] = "";
+                    htmlTokens[i] = "";
                 }
                 else if (token.StartsWith("<ol"))
                 {
@@ -405,7 +405,7 @@ namespace DORLALIA.Helpers.Utility
                     currentLists.Insert(0, HTMLListType.Unordered);
                     // Unordered lists are written as "<ol data-list=\"unordered\">". RestoreHTML
                     // looks for that attribute to turn them back into "<ul>".
-                    html_tokens[i] = "<ol data-list=\"unordered\">";
+                    htmlTokens[i] = "<ol data-list=\"unordered\">";
                 }
                 else if (token.StartsWith("<li"))
                 {
@@ -421,7 +421,7 @@ namespace DORLALIA.Helpers.Utility
                                 listExtraAttributes = " data-list=\"bullet\">";
                                 break;
                         }
-                        html_tokens[i] = token.Replace(">", listExtraAttributes);
+                        htmlTokens[i] = token.Replace(">", listExtraAttributes);
                     }
                 }
                 else if (token.StartsWith("</ol"))
@@ -433,13 +433,13 @@ namespace DORLALIA.Helpers.Utility
                 {
                     if (currentLists.Count > 0)
                         currentLists.RemoveAt(0);
-                    html_tokens[i] = "</ol data-list=\"unordered\">";
+                    htmlTokens[i] = "</ol data-list=\"unordered\">";
                 }
                 else if ((token.Contains("\r") || token.Contains(r)) && !(token.Contains("\n") || token.Contains(n)))
                 {
                     token = token.Replace("\r", "");
                     token = token.Replace(r, "");
-                    html_tokens[i] = token;                
+                    htmlTokens[i] = token;                
                 }
                 else if (token.Contains("\n") || token.Contains(n))
                 {
@@ -453,64 +453,64 @@ namespace DORLALIA.Helpers.Utility
                         token = "<p>" + token + "</p>";
                     }
 
-                    html_tokens[i] = token;
+                    htmlTokens[i] = token;
                 }
             }
 
-            workingHTML = DetokenizeHTML(html_tokens);
+            workingHTML = DetokenizeHTML(htmlTokens);
             workingHTML = StripLinefeeds(workingHTML);
             
             return workingHTML;
         }
 
         /// <summary>
-        /// Reverses the list encoding from PrepairHTML. An "&lt;ol&gt;" becomes "&lt;ul&gt;" if it
+        /// Reverses the list encoding from PrepareHTML. An "&lt;ol&gt;" becomes "&lt;ul&gt;" if it
         /// carries data-list or if its first item is a bullet.
         /// </summary>
         public static string RestoreHTML(string html)
         {
-            string linefeed = "\\";
-            string n = linefeed + "n";
+            string backslash = "\\";
+            string n = backslash + "n";
             string workingHTML = "";
 
 
-            List<string> html_tokens = TokenizeHTML(html);
+            List<string> htmlTokens = TokenizeHTML(html);
             List<bool> restoredLists = new List<bool>();
 
             // Read through the tokens and look for <ol>s that actually encode <ul>s.
-            for (int i = 0; i < html_tokens.Count; i++)
+            for (int i = 0; i < htmlTokens.Count; i++)
             {
-                string token = html_tokens[i];
+                string token = htmlTokens[i];
                 if (token.StartsWith("<ol"))
                 {
-                    string nextToken = i < html_tokens.Count - 1 ? html_tokens[i + 1] : "";
+                    string nextToken = i < htmlTokens.Count - 1 ? htmlTokens[i + 1] : "";
                     if (token.Contains("data-list"))
                     {
-                        html_tokens[i] = "<ul>";
+                        htmlTokens[i] = "<ul>";
                     }
                     else if (nextToken.Contains("data-list=\"bullet\""))
                     {
-                        html_tokens[i] = "<ul>";
+                        htmlTokens[i] = "<ul>";
                     }
-                    restoredLists.Insert(0, html_tokens[i] == "<ul>");
+                    restoredLists.Insert(0, htmlTokens[i] == "<ul>");
                 }
                 else if (token.StartsWith("</ol"))
                 {
-                    string previousToken = i > 0 ? html_tokens[i - 1] : "";
+                    string previousToken = i > 0 ? htmlTokens[i - 1] : "";
                     if (token.Contains("data-list"))
                     {                       
-                        html_tokens[i] = "</ul>";
+                        htmlTokens[i] = "</ul>";
                     }
                     else if (previousToken.Contains("data-list=\"bullet\"") || (restoredLists.Count > 0 && restoredLists[0]))
                     {                    
-                        html_tokens[i] = "</ul>";
+                        htmlTokens[i] = "</ul>";
                     }
                     if (restoredLists.Count > 0)
                         restoredLists.RemoveAt(0);
                 }
             }
 
-            workingHTML = DetokenizeHTML(html_tokens);
+            workingHTML = DetokenizeHTML(htmlTokens);
             return workingHTML;
         }
 
@@ -521,22 +521,22 @@ namespace DORLALIA.Helpers.Utility
         /// </summary>
         public static string JavascriptStringEncode(string text)
         {
-            string linefeed = "\\";
+            string backslash = "\\";
             string workingHTML = "";
 
-            workingHTML = text.Replace("\r", linefeed + 'r');
-            workingHTML = workingHTML.Replace("\n", linefeed + 'n');
-            workingHTML = workingHTML.Replace(linefeed, linefeed + linefeed);
+            workingHTML = text.Replace("\r", backslash + 'r');
+            workingHTML = workingHTML.Replace("\n", backslash + 'n');
+            workingHTML = workingHTML.Replace(backslash, backslash + backslash);
             workingHTML = workingHTML.Replace("`", "'");
-            workingHTML = workingHTML.Replace("'", linefeed + "'");
-            workingHTML = workingHTML.Replace("\"", linefeed + "\"");
+            workingHTML = workingHTML.Replace("'", backslash + "'");
+            workingHTML = workingHTML.Replace("\"", backslash + "\"");
 
             return workingHTML;
         }
 
         public static string JavascriptStringDecode(string text)
         {
-            string linefeed = "\\";
+            string backslash = "\\";
             string workingHTML = "";
 
             // The unicode escapes for "<" and ">" are matched in both upper and lower case.
@@ -545,10 +545,10 @@ namespace DORLALIA.Helpers.Utility
             workingHTML = workingHTML.Replace("\\u003c", "<");
             workingHTML = workingHTML.Replace("\\u003E", ">");
             workingHTML = workingHTML.Replace("\\u003e", ">");
-            workingHTML = workingHTML.Replace(linefeed + "'", "'");
-            workingHTML = workingHTML.Replace(linefeed + "\"", "\"");
-            workingHTML = workingHTML.Replace(linefeed + 'r', "\r");
-            workingHTML = workingHTML.Replace(linefeed + 'n', "\n");
+            workingHTML = workingHTML.Replace(backslash + "'", "'");
+            workingHTML = workingHTML.Replace(backslash + "\"", "\"");
+            workingHTML = workingHTML.Replace(backslash + 'r', "\r");
+            workingHTML = workingHTML.Replace(backslash + 'n', "\n");
 
             return workingHTML;
         }
