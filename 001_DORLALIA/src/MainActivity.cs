@@ -154,19 +154,19 @@ public class MainActivity : MauiAppCompatActivity
 
     private void HandleHideAndroidBottomBarCommand(object recipient, HideAndroidBottomBarCommand message)
     {
-        HideAndroidbottomBar();
+        HideAndroidBottomBar();
     }
 
     private void HandleShowAndroidBottomBarCommand(object recipient, ShowAndroidBottomBarCommand message)
     {
-        ShowAndroidbottomBar();
+        ShowAndroidBottomBar();
     }
 
-    public void ShowAndroidbottomBar()
+    public void ShowAndroidBottomBar()
     {
         // Level 30 is where the window insets controller exists. Older versions fall back to
         // system UI flags.
-        if ((int)Build.VERSION.SdkInt >= 30)
+        if (Build.VERSION.SdkInt >= BuildVersionCodes.R)
         {
             Window.SetDecorFitsSystemWindows(false);
 
@@ -184,11 +184,11 @@ public class MainActivity : MauiAppCompatActivity
         }
     }
 
-    public void HideAndroidbottomBar()
+    public void HideAndroidBottomBar()
     {
 
 
-        if ((int)Build.VERSION.SdkInt >= 30)
+        if (Build.VERSION.SdkInt >= BuildVersionCodes.R)
         {
             // This lets content draw behind the system bars while the navigation bar is shown or
             // hidden.
@@ -266,7 +266,7 @@ public class MainActivity : MauiAppCompatActivity
         // This is the gap in dp between the bottom of the root view and the bottom of the visible
         // frame. For example, a 2400 px root, a visible bottom at 1380 and a density of 3 give
         // 340.
-        var heightDifference = (double)(rootViewHeight - visibleBounds.Bottom) / DeviceDisplay.Current.MainDisplayInfo.Density;
+        var heightDifference = (rootViewHeight - visibleBounds.Bottom) / DeviceDisplay.Current.MainDisplayInfo.Density;
 
         // _windowBottom starts very high and keeps the smallest gap seen so far. That gap serves
         // as the baseline covering the system bars.
@@ -339,21 +339,21 @@ public class MainActivity : MauiAppCompatActivity
     {
         // If ExceptionObject is not an Exception, the inner exception is null and only the marker
         // text is logged.
-        var _e = new Exception("CurrentDomainOnUnhandledException", e.ExceptionObject as Exception);
-        LogUnhandledException(_e);
+        var exception = new Exception("CurrentDomainOnUnhandledException", e.ExceptionObject as Exception);
+        LogUnhandledException(exception);
     }
 
     private void OnUnobservedTaskException(object sender, System.Threading.Tasks.UnobservedTaskExceptionEventArgs e)
     {
-        var _e = new Exception("TaskSchedulerOnUnobservedTaskException", e.Exception);
-        LogUnhandledException(_e);
+        var exception = new Exception("TaskSchedulerOnUnobservedTaskException", e.Exception);
+        LogUnhandledException(exception);
     }
 
     private void DisplayCrashReport()
     {
         try
         {
-            var docsDirectory = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryDocuments); ;
+            var docsDirectory = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryDocuments);
 
             if (File.Exists(docsDirectory.AbsoluteFile.Path + "/Fatal.log"))
             {

@@ -19,13 +19,9 @@ namespace DORLALIA.Platforms.Android.Services.Common
         {
             using (var textView = new TextView(global::Android.App.Application.Context))
             {
-                var device = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
+                var density = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
 
-                var sizePx = textView.TextSize;
-
-                var fontSize = sizePx / device;
-
-                return fontSize;
+                return textView.TextSize / density;
             }
         }
 
@@ -35,20 +31,16 @@ namespace DORLALIA.Platforms.Android.Services.Common
         /// </summary>
         public double ToPlatformPixels(double dip)
         {
-            var device = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
+            var density = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
 
-            var px = dip * device;
-
-            return px;
+            return dip * density;
         }
 
         public double FromPlatformPixels(double px)
         {
-            var device = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
+            var density = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
 
-            var dip = px / device;
-
-            return dip;
+            return px / density;
         }
     }
 }

@@ -49,7 +49,7 @@ public class SnapshotService : ISnapshotService
         RaiseSnapshotReady(byteArr, source);
     }
 
-    public async Task TakeSnapshotAsync(Microsoft.Maui.Controls.View aview, string fileName)
+    public async Task TakeSnapshotAsync(Microsoft.Maui.Controls.View view, string fileName)
     {
         var activity = Microsoft.Maui.ApplicationModel.Platform.CurrentActivity;
 
@@ -61,11 +61,11 @@ public class SnapshotService : ISnapshotService
 
         await Task.Delay(1);
 
-        var nativeView = (global::Android.Views.View)aview.Handler!.PlatformView!;
+        var nativeView = (global::Android.Views.View)view.Handler!.PlatformView!;
 
         // Size is Width and Height truncated, e.g. 320.7 x 480.2 gives 320 x 480. The view must
         // already be laid out, since CreateBitmap rejects sizes of zero or below.
-        using var screenshot = Bitmap.CreateBitmap((int)aview.Width, (int)aview.Height, Bitmap.Config.Argb8888!);
+        using var screenshot = Bitmap.CreateBitmap((int)view.Width, (int)view.Height, Bitmap.Config.Argb8888!);
 
         var canvas = new Canvas(screenshot);
 
@@ -92,8 +92,6 @@ public class SnapshotService : ISnapshotService
 
         await image.CompressAsync(Bitmap.CompressFormat.Jpeg, 50, ms);
 
-        var array = ms.ToArray();
-
-        return array;
+        return ms.ToArray();
     }
 }

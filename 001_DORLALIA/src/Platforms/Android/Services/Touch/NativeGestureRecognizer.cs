@@ -39,8 +39,8 @@ public class NativeGestureRecognizer : INativeGestureRecognizer
         if (view.Handler?.PlatformView is global::Android.Views.View nativeView) OnHandlerChanged(nativeView);
         view.HandlerChanged += View_HandlerChanged;
 
-        var c = global::Android.App.Application.Context;
-        gestureDetector = new GestureDetector(c, new GestureListener(this));
+        var context = global::Android.App.Application.Context;
+        gestureDetector = new GestureDetector(context, new GestureListener(this));
     }
 
     private void View_HandlerChanged(object sender, EventArgs e)
