@@ -51,7 +51,7 @@ namespace DORLALIA.Helpers.Auth
             for (int index = 0; index < array.Length; index++)
             {
                 // Byte 200 gives 200 % 26 = 18 and 97 + 18 = 115, so 's'.
-                array[index] = (char)(97 + randomBytes[index] % 26);
+                array[index] = (char)('a' + randomBytes[index] % 26);
             }
             requestState = new string(array);
         }

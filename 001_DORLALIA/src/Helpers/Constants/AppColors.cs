@@ -159,7 +159,7 @@ public static class AppColors
     /// This is a public field, not a property. Alpha 0.6 dims the camera view above and below the
     /// scan area without hiding it.
     /// </summary>
-    public static Color ScannerTopAndBottomTransparedDecoration = Color.FromRgba(153, 153, 153, 0.6);
+    public static Color ScannerTopAndBottomTransparentDecoration = Color.FromRgba(153, 153, 153, 0.6);
 
     /// <summary>
     /// Same value as CheckInSuccess.

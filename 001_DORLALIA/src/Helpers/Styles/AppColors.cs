@@ -44,7 +44,7 @@ namespace DORLALIA.Helpers.Styles
         /// </summary>
         public static Color ScannerMidPageLineRed = Color.FromRgba(255, 0, 0, 0.75);
         public static Color ScannerMidPageLineGreen = Color.FromHex("#00b200");
-        public static Color ScannerTopAndBottomTransparedDecoration = Color.FromRgba(0.6, 0.6, 0.6, 0.6);
+        public static Color ScannerTopAndBottomTransparentDecoration = Color.FromRgba(0.6, 0.6, 0.6, 0.6);
 
         // --
         // -- Report Colors

@@ -112,7 +112,7 @@ namespace DORLALIA.Helpers.Styles
             Setters =
             {
                new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.BackgroundColorProperty, Value = Colors.Transparent },
-               new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.HeightRequestProperty, Value = (int)(BasePopupDimensions.HeaderHeight ) },
+               new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.HeightRequestProperty, Value = BasePopupDimensions.HeaderHeight },
                new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.ImageButton.PaddingProperty, Value = BaseDimensions.ZeroPadding }
             }
         };
@@ -144,7 +144,7 @@ namespace DORLALIA.Helpers.Styles
             Setters =
             {
                new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.BackgroundColorProperty, Value = Colors.Transparent },
-               new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.HeightRequestProperty, Value = (int)(BasePopupDimensions.HeaderHeight ) },
+               new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.VisualElement.HeightRequestProperty, Value = BasePopupDimensions.HeaderHeight },
                new Microsoft.Maui.Controls.Setter { Property = Microsoft.Maui.Controls.ImageButton.PaddingProperty, Value = new Microsoft.Maui.Thickness(5,5,5,5) }
             }
         };

@@ -16,7 +16,7 @@ namespace DORLALIA.Resources.Localization
     [AcceptEmptyServiceProvider]
     public class TranslateExtension : IMarkupExtension
     {
-        private readonly CultureInfo ci;
+        private readonly CultureInfo culture;
         private readonly string ResourceId;
 
         public string Text {get; set;}
@@ -29,9 +29,9 @@ namespace DORLALIA.Resources.Localization
             if (DeviceInfo.Platform == DevicePlatform.iOS || DeviceInfo.Platform == DevicePlatform.Android)
             {
                 // Copied once at construction; a later change to AppStrings.Culture does not reach
-                // this instance. On other platforms ci stays null, so lookups use the current UI
+                // this instance. On other platforms culture stays null, so lookups use the current UI
                 // culture.
-                ci = AppStrings.Culture;
+                culture = AppStrings.Culture;
             }
         }
 
@@ -46,7 +46,7 @@ namespace DORLALIA.Resources.Localization
                 ResourceManager resources = new ResourceManager(ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
 
                 // If translation is not found in appstrings, just fallback to the string embedded in the Text property
-                ret = resources.GetString(Text, ci);
+                ret = resources.GetString(Text, culture);
                 // GetString returns null for a key that has no entry, so the literal Text becomes
                 // the shown value.
                 ret ??= Text;

@@ -310,9 +310,9 @@ namespace DORLALIA.Views.Entry
         {
             // Manual entry receives the current client code and location so that it can continue
             // in the same context.
-            ManualEntryPage _manualEntryPage = new ManualEntryPage(this._viewModel.ScannedClientCode, this._viewModel.ScannedLocationID);
+            ManualEntryPage manualEntryPage = new ManualEntryPage(this._viewModel.ScannedClientCode, this._viewModel.ScannedLocationID);
 
-            await this.Navigation.PushAsync(_manualEntryPage, false);
+            await this.Navigation.PushAsync(manualEntryPage, false);
         }
     }
 }
