@@ -115,7 +115,7 @@ namespace DORLALIA;
                             .Platform.CurrentActivity;
           if (activity != null)
             imm.HideSoftInputFromWindow(activity.CurrentFocus?.WindowToken, HideSoftInputFlags.None);
-          activity   ?.Window?.DecorView.ClearFocus();
+          activity?.Window?.DecorView.ClearFocus();
         }
       }
       catch { }
@@ -287,8 +287,8 @@ namespace DORLALIA;
         string deviceCode = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
         // A device language that is not in SupportedLocalizationCodes falls back to the default
         // code.
-        int supported = Array.IndexOf(AppConstants.SupportedLocalizationCodes, deviceCode);
-        if (supported > -1)
+        int supportedIndex = Array.IndexOf(AppConstants.SupportedLocalizationCodes, deviceCode);
+        if (supportedIndex > -1)
         {
           AppSettings.LocalizationCode = deviceCode;
         }
